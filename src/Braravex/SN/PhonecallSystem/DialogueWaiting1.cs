@@ -1,0 +1,25 @@
+using DialogueSystem;
+using Braravex.Unity.Engine.Localization;
+
+namespace Braravex.SN.PhonecallSystem
+{
+    /// <summary>First waiting dialog</summary> 
+    public class DialogueWaiting1 : Dialogue
+    {
+
+        public DialogueWaiting1()
+        {
+            CreateMessage("MESSAGE_1", LocalizationKey.DLG_WAITING_MSG_1)
+                .AddText(LocalizationKey.DLG_WAITING_MSG_2)
+                .AddAnswer("QUIT")
+                .AddAnswer("TRY_AGAIN");
+
+            CreateAnswer("QUIT", LocalizationKey.AVATAR_NAME, "MESSAGE_1", false);
+
+            SetStartMessage("MESSAGE_1");
+
+            Validate();
+        }
+    }
+
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Braravex.Engine.Core;
+
+namespace Braravex.SN.Stations.Minigames
+{
+	public class MinigameTablePanoramaViewer : MinigameTableObject, IPointerClickHandler
+	{
+		public Cubemap texture;
+
+		public override void Init(Minigame minigame)
+		{
+			base.Init(minigame);
+		}
+
+		public void OnPointerClick(PointerEventData eventData)
+		{
+			GameController.Self.ViewController.SetCurrentView(GameController.Self.ViewController.panoramaView);
+			GameController.Self.ViewController.panoramaView.SetTexture(texture);
+		}
+	}
+}

@@ -1,0 +1,4 @@
+public static class UnicodeCharacters 
+{
+    public static readonly string CHECKMARK = "✓";
+}
