@@ -6,7 +6,7 @@
  * bundled file is not copied again.
  */
 using System.Collections;
-using SQLite4Unity3d;
+using SQLite;
 using UnityEngine;
 using System;
 using System.IO;

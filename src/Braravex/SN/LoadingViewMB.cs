@@ -82,7 +82,7 @@ namespace Braravex.SN {
                 yield return null;
             }
 
-            initMB.ActivateScene(instant: true);
+            initMB.ActivateScene(doSkipDelayAfterLoading: true);
         }
     }
 }

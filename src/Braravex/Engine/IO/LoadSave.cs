@@ -5,9 +5,9 @@
  * bytes. Load can seed a missing file from a Resources template.
  */
 using UnityEngine;
-using IO = System.IO;
 
 namespace Braravex.Engine.IO {
+    using IO = System.IO;
     /// <summary>
     /// 
     /// The Loadsave Script handles the Persistence Layer for the Game

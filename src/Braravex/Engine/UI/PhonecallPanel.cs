@@ -3,8 +3,6 @@ using Braravex.Engine.Core;
 using Braravex.Extensions;
 using Braravex.SN.PhonecallSystem;
 using Braravex.SN.UI;
-using Braravex.SN.UI.Testing;
-using Braravex.Unity.DialogueSystem;
 using Braravex.Unity.Engine.Animation;
 using Braravex.Unity.Engine.Audio;
 using Braravex.Utility.EventSystems;

@@ -191,7 +191,7 @@ namespace Braravex.QuestionnaireSystem.View {
             yield return new WaitForSeconds(ANIMATE_WRONG_ANSWER_DURATION);
 
             content.SetAnswerState(answer, false);
-            controller.SetAnswerState(answer, false, triggeredByUser: true);
+            controller.SetAnswerState(answer, false, selectedByUser: true);
 
             // unblock user input
             this.SetInputLock(false);

@@ -1,8 +1,5 @@
 using Braravex.Unity.Engine;
 using Braravex.Unity.Engine.Localization;
-using Braravex.SN.DialogueSystem;
-using DialogueSystem = Braravex.SN.DialogueSystem;
-using Braravex.SN.PhonecallSystem.DialogueSystem;
 
 namespace Braravex.SN.PhonecallSystem {
     public class DialogueBeevision : DialogueSystem.Dialogue {

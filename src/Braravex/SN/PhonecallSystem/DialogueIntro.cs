@@ -1,6 +1,3 @@
-using Braravex.SN.DialogueSystem;
-using DialogueSystem = Braravex.SN.DialogueSystem;
-using Braravex.SN.PhonecallSystem.DialogueSystem;
 using Braravex.Unity.Engine;
 using Braravex.Unity.Engine.Localization;
 

@@ -7,7 +7,6 @@ using Braravex.Engine.IO;
 using Braravex.QuestionnaireSystem.Control;
 using Braravex.QuestionnaireSystem.Model;
 using Braravex.SN.Stations.Minigames;
-using Braravex.Unity.Engine.Systems;
 using UnityEngine;
 
 namespace Braravex.SN.ProgressTracking {

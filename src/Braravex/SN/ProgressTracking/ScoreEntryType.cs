@@ -1,4 +1,3 @@
-using ArabicSupport;
 using Braravex.Engine.Core;
 using Braravex.Unity.Engine.Localization;
 using System;

@@ -5,7 +5,6 @@ using Braravex.Extensions;
 using Braravex.QuestionnaireSystem.Model;
 using Braravex.QuestionnaireSystem.Control;
 using Braravex.Engine.Core;
-using Braravex.SN.Geometry;
 using Braravex.SN.PhonecallSystem;
 using Braravex.SN.Stations.Minigames;
 
@@ -58,7 +57,7 @@ namespace Braravex.SN.Stations
 
 				// Show the intro phonecall (if a station is entered the first time)
 				Phonecall phonecall;
-				if (station.GetCurrentState() == Station.State.Initial
+				if (station.GetCurrentState() == Station.State.Unvisited
 				    && questionnaireController.QuestionnaireDB.TryGetIntroPhonecall(station.Type, out phonecall))
 				{
     	            GameController.Self.ViewController.phonecallPanel.StartPhonecall(phonecall);

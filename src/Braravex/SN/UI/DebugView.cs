@@ -1,5 +1,4 @@
 using Braravex.Engine.Core;
-using Braravex.Engine.Core.Location;
 using Braravex.Extensions;
 using System;
 using UnityEngine;

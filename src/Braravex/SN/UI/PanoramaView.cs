@@ -6,7 +6,6 @@ using Braravex.Unity.Engine.Localization;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.VR;
 using Text = UnityEngine.UI.Text;
 
 namespace Braravex.SN.UI {

@@ -2,7 +2,6 @@ using System;
 using Braravex.SN.ProgressTracking;
 using Braravex.Unity.Engine;
 using Braravex.SN;
-using Braravex.SN.Dialogs;
 using Braravex.Extensions;
 using UnityEngine;
 

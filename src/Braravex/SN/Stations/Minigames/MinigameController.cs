@@ -4,15 +4,10 @@ using UnityEngine;
 using Text = UnityEngine.UI.Text;
 using UIButton = UnityEngine.UI.Button;
 using Image = UnityEngine.UI.Image;
-using Braravex.SN.Dialogs;
-using Braravex.UI;
-using Braravex.Animation;
-using Braravex.Tween;
 using Random = System.Random;
 using Braravex.Engine.Core;
 using Braravex.Extensions;
 using Braravex.SN.ProgressTracking;
-using Braravex.SN.Avatar;
 
 namespace Braravex.SN.Stations.Minigames
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Braravex.Engine.Core;
-using Braravex.Ink.Controller;
 
 namespace Braravex.SN.Stations.Minigames
 {

@@ -1,0 +1,131 @@
+/*
+ * The host's part of the game, which Unity plays in the real app: it sets the persistent data
+ * folder, builds the main scene's objects that carry the game's own views, adds GameInit, then
+ * steps frames and reads commands from standard input, one a line:
+ *   click NAME | key KEYCODE | gps LAT LON | marker LABEL | wait SECONDS | show | quit
+ * Everything else the scene holds comes from the stand-in's placeholder rules.
+ */
+using System;
+using System.Globalization;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Braravex.Engine.UI;
+using Braravex.SN.UI;
+using Braravex.ScoreSystem.View;
+
+public static class Program
+{
+	public const float FRAME_SECONDS = 1f / 30f;
+
+	public static int Main(string[] args)
+	{
+		if (args.Length > 0)
+			Simulator.PersistentDataPath = Path.GetFullPath(args[0]);
+		Simulator.SceneBuilder = BuildScene;
+		Simulator.LoadScene("MainScene");
+		Simulator.Step(FRAME_SECONDS);
+
+		string line;
+		while (!Simulator.QuitRequested && (line = Console.ReadLine()) != null)
+		{
+			string[] words = line.Trim().Split(' ', 2);
+			string argument = words.Length > 1 ? words[1].Trim() : "";
+			switch (words[0])
+			{
+				case "": break;
+				case "click":
+					GameObject target = FindActive(argument);
+					if (target == null || !Simulator.Click(target))
+						Console.WriteLine("> nothing to click: " + argument);
+					Simulator.Step(FRAME_SECONDS);
+					break;
+				case "key":
+					Simulator.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), argument, true));
+					Simulator.Step(FRAME_SECONDS);
+					break;
+				case "gps":
+					string[] coordinates = argument.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+					Simulator.SetLocation(float.Parse(coordinates[0], CultureInfo.InvariantCulture),
+						float.Parse(coordinates[1], CultureInfo.InvariantCulture));
+					Simulator.Step(FRAME_SECONDS);
+					break;
+				case "marker":
+					if (!TapMarker(argument))
+						Console.WriteLine("> no marker: " + argument);
+					Simulator.Step(FRAME_SECONDS);
+					break;
+				case "wait":
+					Wait(float.Parse(argument, CultureInfo.InvariantCulture));
+					break;
+				case "show":
+					foreach (string entry in Screen())
+						Console.WriteLine("> " + entry);
+					break;
+				case "quit":
+					return 0;
+				default:
+					Console.WriteLine("> unknown command: " + line);
+					break;
+			}
+		}
+		return 0;
+	}
+
+	/// <summary>Builds a scene by name, as Unity loads it; the main scene for any name.</summary>
+	public static void BuildScene(string name)
+	{
+		Transform uiRoot = new GameObject("UIRoot").transform;
+		AddView<TemplateView>(uiRoot, "TemplateView");
+		MainView mainView = AddView<MainView>(uiRoot, "MainView");
+		mainView.visibleAtStart = true;
+		AddView<MapPanel>(mainView.transform, "PnlMap");
+		AddView<MinigamePanel>(mainView.transform, "PnlMinigame");
+		AddView<AboutView>(uiRoot, "AboutView");
+		AddView<SavefileView>(uiRoot, "SavefileView");
+		AddView<ScoreView>(uiRoot, "ScoreView");
+		AddView<CameraStreamView>(uiRoot, "CameraStreamView");
+		AddView<PanoramaView>(uiRoot, "PanoramaView");
+		AddView<PhonecallPanel>(uiRoot, "PhonecallPanel");
+		new GameObject("GameInit").AddComponent<GameInit>();
+	}
+
+	private static T AddView<T>(Transform parent, string name) where T : View
+	{
+		GameObject view = new GameObject(name);
+		view.transform.SetParent(parent, false);
+		return view.AddComponent<T>();
+	}
+
+	public static void Wait(float seconds)
+	{
+		for (float waited = 0; waited < seconds - FRAME_SECONDS / 2; waited += FRAME_SECONDS)
+			Simulator.Step(FRAME_SECONDS);
+	}
+
+	/// <summary>The active object of that name, the last one made when there are several.</summary>
+	public static GameObject FindActive(string name)
+	{
+		GameObject found = null;
+		foreach (Transform transform in UnityEngine.Object.FindObjectsOfType<Transform>())
+			if (transform.name == name)
+				found = transform.gameObject;
+		return found;
+	}
+
+	public static bool TapMarker(string label)
+	{
+		OnlineMapsMarker marker = OnlineMaps.instance.markers.Find(m => m.label == label);
+		if (marker == null || marker.OnClick == null)
+			return false;
+		marker.OnClick(marker);
+		return true;
+	}
+
+	/// <summary>Each active Text's object name and text.</summary>
+	public static string[] Screen()
+	{
+		Text[] texts = UnityEngine.Object.FindObjectsOfType<Text>();
+		return Array.ConvertAll(texts, text => text.name + ": " + text.text);
+	}
+}

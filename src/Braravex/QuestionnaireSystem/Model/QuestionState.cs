@@ -1,0 +1,7 @@
+namespace Braravex.QuestionnaireSystem.Model
+{
+    public enum QuestionState
+    {
+        UNANSWERED
+    }
+}

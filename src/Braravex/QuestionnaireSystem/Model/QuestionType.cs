@@ -1,0 +1,8 @@
+namespace Braravex.QuestionnaireSystem.Model
+{
+    public enum QuestionType
+    {
+        SINGLE_CHOICE,
+        MULTIPLE_CHOICE
+    }
+}

@@ -1,0 +1,7 @@
+using Braravex.Engine.UI;
+
+namespace Braravex.SN.UI {
+
+  public class SavefileView : PrimaryView {
+  }
+}

@@ -1,0 +1,6 @@
+namespace DialogueSystem {
+    public enum Linking {
+        AND,
+        OR
+    }
+}

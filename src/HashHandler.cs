@@ -1,0 +1,6 @@
+/*
+ * Created and kept by GameController; it has no members yet.
+ */
+public class HashHandler
+{
+}

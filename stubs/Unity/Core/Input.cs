@@ -1,0 +1,76 @@
+// Stand-in for Unity's UnityEngine.Input: keys pressed by the host for one frame, no touches or axes, GPS position set by the host.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine {
+	public enum KeyCode {
+		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
+		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Delete = 127,
+		UpArrow = 273, DownArrow, RightArrow, LeftArrow,
+		F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12
+	}
+
+	public struct Touch {
+		public Vector2 position { get; }
+		public Vector2 deltaPosition { get; }
+	}
+
+	public enum LocationServiceStatus { Stopped = 0, Initializing = 1, Running = 2, Failed = 3 }
+
+	public struct LocationInfo {
+		internal float lat, lon, accuracy;
+		internal double time;
+
+		public float latitude { get { return lat; } }
+		public float longitude { get { return lon; } }
+		public float horizontalAccuracy { get { return accuracy; } }
+		public double timestamp { get { return time; } }
+	}
+
+	public class LocationService {
+		bool running, hasFix;
+		LocationInfo data;
+
+		public LocationServiceStatus status {
+			get { return !running ? LocationServiceStatus.Stopped : hasFix ? LocationServiceStatus.Running : LocationServiceStatus.Initializing; }
+		}
+		public LocationInfo lastData { get { return data; } }
+
+		public void Start() { running = true; }
+		public void Start(float desiredAccuracyInMeters) { running = true; }
+		public void Stop() { running = false; }
+
+		internal void Set(LocationInfo info) { data = info; hasFix = true; }
+		internal void Clear() { running = hasFix = false; data = default(LocationInfo); }
+	}
+
+	public static class Input {
+		static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
+		static readonly LocationService locationService = new LocationService();
+
+		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
+		public static float GetAxis(string axisName) { return 0f; }
+		public static Touch GetTouch(int index) { return default(Touch); }
+		public static int touchCount { get { return 0; } }
+		public static Vector3 mousePosition { get; internal set; }
+		public static LocationService location { get { return locationService; } }
+
+		internal static void Press(KeyCode key) { pressed.Add(key); }
+		internal static void BeginFrame() { down.UnionWith(pressed); pressed.Clear(); }
+		internal static void EndFrame() { down.Clear(); }
+
+		internal static void SetLocation(float latitude, float longitude, float horizontalAccuracy) {
+			locationService.Set(new LocationInfo {
+				lat = latitude, lon = longitude, accuracy = horizontalAccuracy, time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() / 1000.0
+			});
+		}
+
+		internal static void Reset() {
+			pressed.Clear();
+			down.Clear();
+			mousePosition = Vector3.zero;
+			locationService.Clear();
+		}
+	}
+}

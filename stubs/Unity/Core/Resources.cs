@@ -1,0 +1,49 @@
+// Stand-in for Unity's UnityEngine.Resources: placeholder prefabs, blank art, text assets read from the build output's Resources folder.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine {
+	public static class Resources {
+		internal static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
+
+		public static T Load<T>(string path) where T : Object {
+			string last = path.Substring(path.LastIndexOf('/') + 1);
+			if (typeof(T) == typeof(GameObject)) {
+				if (!prefabs.TryGetValue(path, out GameObject prefab) || prefab == null) prefabs[path] = prefab = new GameObject(last, false, true);
+				return (T)(Object)prefab;
+			}
+			if (typeof(T) == typeof(TextAsset)) return (T)(Object)LoadText(path, last);
+			return (T)Blank(typeof(T), last);
+		}
+
+		public static T[] LoadAll<T>(string path) where T : Object {
+			string last = path.Substring(path.LastIndexOf('/') + 1);
+			var assets = new T[Blank(typeof(T), last) == null ? 0 : 10];
+			for (int i = 0; i < assets.Length; i++) assets[i] = (T)Blank(typeof(T), last + "_" + i);
+			return assets;
+		}
+
+		public static void UnloadAsset(Object assetToUnload) { }
+
+		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { progress = 1f, isDone = true }; }
+
+		static Object Blank(Type type, string name) {
+			if (type == typeof(Texture)) type = typeof(Texture2D);
+			if (type != typeof(Sprite) && type != typeof(Texture2D) && type != typeof(AudioClip) && type != typeof(Material)) return null;
+			var asset = (Object)Activator.CreateInstance(type);
+			asset.name = name;
+			return asset;
+		}
+
+		static TextAsset LoadText(string path, string last) {
+			string folder = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path));
+			if (!Directory.Exists(folder)) return null;
+			string[] files = Directory.GetFiles(folder);
+			Array.Sort(files, StringComparer.Ordinal);
+			foreach (string file in files)
+				if (Path.GetFileNameWithoutExtension(file) == last) return new TextAsset(File.ReadAllText(file)) { name = last };
+			return null;
+		}
+	}
+}

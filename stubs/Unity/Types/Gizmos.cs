@@ -1,0 +1,9 @@
+// Stand-in for Unity's UnityEngine.Gizmos: editor drawing, nothing is drawn.
+namespace UnityEngine {
+	public static class Gizmos {
+		public static Color color { get; set; }
+
+		public static void DrawLine(Vector3 from, Vector3 to) { }
+		public static void DrawSphere(Vector3 center, float radius) { }
+	}
+}

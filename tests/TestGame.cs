@@ -1,0 +1,42 @@
+using System.IO;
+using System.Reflection;
+using Braravex.SN.PhonecallSystem;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>Starts the game on the stand-in as the example does. The save folder is one for the
+/// whole run, because LoadSave reads Application.persistentDataPath once.</summary>
+public static class TestGame
+{
+	public static readonly string DataPath = Path.Combine(Path.GetTempPath(), "citytrail-tests");
+
+	public static void Start(bool clearSaves = true)
+	{
+		if (clearSaves && Directory.Exists(DataPath))
+			Directory.Delete(DataPath, true);
+		// The library's calls are static and outlive a game; a call left running by an earlier
+		// game is cancelled, as a restarted app would have it idle.
+		foreach (FieldInfo field in typeof(PhonecallLibrary).GetFields())
+			if (field.GetValue(null) is Phonecall call && call.CurrentState != Phonecall.State.Idle)
+				call.Cancel();
+		Simulator.Reset();
+		Simulator.PersistentDataPath = DataPath;
+		Simulator.SceneBuilder = Program.BuildScene;
+		Simulator.LoadScene("MainScene");
+		Program.Wait(1);
+	}
+
+	public static void Click(string name)
+	{
+		GameObject target = Program.FindActive(name);
+		Assert.True(target != null && Simulator.Click(target), "nothing to click: " + name);
+		Simulator.Step(Program.FRAME_SECONDS);
+	}
+
+	public static string Text(string name)
+	{
+		GameObject target = Program.FindActive(name);
+		return target == null ? null : target.GetComponent<Text>().text;
+	}
+}
