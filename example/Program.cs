@@ -1,18 +1,22 @@
 /*
  * The host's part of the game, which Unity plays in the real app: it sets the persistent data
- * folder, builds the main scene's objects that carry the game's own views, adds GameInit, then
- * steps frames and reads commands from standard input, one a line:
+ * folder, builds the scenes' objects that carry the game's own scripts (the loading scene, which
+ * activates the main scene with its views and GameInit; the ending scene), starts in the loading
+ * scene, then steps frames and reads commands from standard input, one a line:
  *   click NAME | key KEYCODE | gps LAT LON | marker LABEL | wait SECONDS | show | quit
  * Everything else the scene holds comes from the stand-in's placeholder rules.
  */
 using System;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Braravex.Engine.UI;
+using Braravex.SN;
 using Braravex.SN.UI;
 using Braravex.ScoreSystem.View;
+using Braravex.Unity.Engine;
 
 public static class Program
 {
@@ -23,7 +27,7 @@ public static class Program
 		if (args.Length > 0)
 			Simulator.PersistentDataPath = Path.GetFullPath(args[0]);
 		Simulator.SceneBuilder = BuildScene;
-		Simulator.LoadScene("MainScene");
+		Simulator.LoadScene("LoadingScene");
 		Simulator.Step(FRAME_SECONDS);
 
 		string line;
@@ -72,9 +76,19 @@ public static class Program
 		return 0;
 	}
 
-	/// <summary>Builds a scene by name, as Unity loads it; the main scene for any name.</summary>
+	/// <summary>Builds a scene by name, as Unity loads it; the main scene for any other name.</summary>
 	public static void BuildScene(string name)
 	{
+		if (name == "LoadingScene")
+		{
+			BuildLoadingScene();
+			return;
+		}
+		if (name == "EndingScene")
+		{
+			AddLeaves(new GameObject("Canvas").AddComponent<Canvas>().gameObject).AddComponent<EndingAnimationMB>();
+			return;
+		}
 		Transform uiRoot = new GameObject("UIRoot").transform;
 		AddView<TemplateView>(uiRoot, "TemplateView");
 		MainView mainView = AddView<MainView>(uiRoot, "MainView");
@@ -88,6 +102,32 @@ public static class Program
 		AddView<PanoramaView>(uiRoot, "PanoramaView");
 		AddView<PhonecallPanel>(uiRoot, "PhonecallPanel");
 		new GameObject("GameInit").AddComponent<GameInit>();
+	}
+
+	/// <summary>The loading scene: AppInitializerMB with the fields a scene file sets before its
+	/// Awake, the loading bar, and the canvas whose leaves LoadingViewMB slides away.</summary>
+	private static void BuildLoadingScene()
+	{
+		GameObject initialization = new GameObject("ApplicationInitialization");
+		initialization.SetActive(false);
+		AppInitializerMB initializer = initialization.AddComponent<AppInitializerMB>();
+		BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+		typeof(AppInitializerMB).GetField("entryScene", flags).SetValue(initializer, "MainScene");
+		typeof(AppInitializerMB).GetField("requireManualActivation", flags).SetValue(initializer, true);
+		initialization.SetActive(true);
+		new GameObject("LoadingBar").AddComponent<LoadingBarViewMB>();
+		AddLeaves(new GameObject("LoadingScreenCanvas")).AddComponent<LoadingViewAnimationAttacherMB>();
+	}
+
+	private static GameObject AddLeaves(GameObject canvas)
+	{
+		for (int i = 1; i <= 3; i++)
+		{
+			GameObject leaves = new GameObject("ImgLeaves" + i);
+			leaves.transform.SetParent(canvas.transform, false);
+			leaves.AddComponent<SlidingImageMB>();
+		}
+		return canvas;
 	}
 
 	private static T AddView<T>(Transform parent, string name) where T : View
