@@ -40,9 +40,9 @@ public class OnlineMaps : MonoBehaviour
 		SortMarkers ();
 	}
 
-	public OnlineMapsMarker AddMarker (Vector2 position, Texture2D texture)
+	public OnlineMapsMarker AddMarker (Vector2 position, Texture2D texture, string label = "")
 	{
-		var marker = new OnlineMapsMarker { position = position, texture = texture };
+		var marker = new OnlineMapsMarker { position = position, texture = texture, label = label };
 		markers.Add (marker);
 		SortMarkers ();
 		return marker;

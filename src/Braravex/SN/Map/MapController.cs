@@ -328,7 +328,7 @@ namespace Braravex.SN.Map
 		/// </summary>
 		OnlineMapsMarker AddMarker (Vector2 markerPosition, MarkerType markerType, string label, bool enableCollision = false, MarkerLayer layer = MarkerLayer.DEFAULT)
 		{
-			var marker = api.AddMarker (markerPosition, markerType.TextureIncomplete);
+			var marker = api.AddMarker (markerPosition, markerType.TextureIncomplete, label);
 			marker.customData = layer;
 			marker.range = new OnlineMapsRange (markerType.MinRange, markerType.MaxRange);
 			marker.scale = markerType.Scale;
