@@ -48,9 +48,8 @@ namespace Braravex.SN.UI {
         if (this.lastUpdateTime == default(DateTime)) {
           this.txtGPSTime.text = "?";
         } else {
-          TimeSpan diff = DateTime.Now - this.lastUpdateTime;
+          TimeSpan diff = DateTime.UtcNow - this.lastUpdateTime;
           int timeSinceLastUpdate = Mathf.RoundToInt((float)diff.TotalSeconds);
-          timeSinceLastUpdate -= 3600;
           this.txtGPSTime.text = timeSinceLastUpdate.ToString() + " s";
         }
       }
