@@ -1,7 +1,7 @@
 /*
  * Scrambles text for files whose FileType is Encrypted. Each character is changed on its own
  * (XOR with a fixed key), so Decrypt(Crypt(a) + Crypt(b)) == a + b and appended chunks load back.
- * The key stays below 0x400, so valid UTF-16 text stays valid and printable ASCII stays printable.
+ * The key stays below 0x400, so valid UTF-16 text stays valid.
  */
 public static class SimpleCrypto
 {

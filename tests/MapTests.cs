@@ -91,7 +91,7 @@ public class MapTests
 	[Fact]
 	public void DistanceWalkedBetweenUpdatesIsCappedAt100MetresAndSaved()
 	{
-		StartAtTimeZero();
+		TestGame.Start();
 		// Updates come every 3 s from t = 3; the first counts the jump from the fixless (0, 0).
 		GoTo(AWAY_LAT, STATION_LON);
 		Program.Wait(3);
@@ -107,7 +107,7 @@ public class MapTests
 	[Fact]
 	public void DebugViewShowsTheCoordinatesAccuracyAndAgeOfTheLastUpdate()
 	{
-		StartAtTimeZero();
+		TestGame.Start();
 		FieldInfo field = typeof(GameController).GetField("debugView", BindingFlags.NonPublic | BindingFlags.Instance);
 		((DebugView)field.GetValue(GameController.Self)).Show();
 		Simulator.SetLocation(47.55f, 7.59f, 8);
@@ -202,14 +202,5 @@ public class MapTests
 	{
 		Simulator.SetLocation(latitude, longitude);
 		Simulator.Step(Program.FRAME_SECONDS);
-	}
-
-	/// <summary>Starts a game whose timers begin at 0: CustomTime keeps the last game's time
-	/// until the new game's first frame, while the stand-in's clock starts again at 0.</summary>
-	private static void StartAtTimeZero()
-	{
-		Simulator.Reset();
-		CustomTime.Update();
-		TestGame.Start();
 	}
 }

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Reflection;
 using Braravex.SN.PhonecallSystem;
@@ -9,7 +10,7 @@ using Xunit;
 /// whole run, because LoadSave reads Application.persistentDataPath once.</summary>
 public static class TestGame
 {
-	public static readonly string DataPath = Path.Combine(Path.GetTempPath(), "citytrail-tests");
+	public static readonly string DataPath = Path.Combine(AppContext.BaseDirectory, "Saves");
 
 	public static void Start(bool clearSaves = true)
 	{
@@ -21,6 +22,8 @@ public static class TestGame
 			if (field.GetValue(null) is Phonecall call && call.CurrentState != Phonecall.State.Idle)
 				call.Cancel();
 		Simulator.Reset();
+		// CustomTime keeps the last game's time until the new game's first frame.
+		CustomTime.Update();
 		Simulator.PersistentDataPath = DataPath;
 		Simulator.SceneBuilder = Program.BuildScene;
 		Simulator.LoadScene("MainScene");
