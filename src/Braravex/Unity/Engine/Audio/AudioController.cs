@@ -97,7 +97,9 @@ namespace Braravex.Unity.Engine.Audio
 				source.pitch *= soundClip.Pitch;
 			}
 			source.volume = soundClip.Volume * MASTER_VOLUME;
-            SlaveMB.Self.StartCoroutine(StopClipCo(soundClip, soundClip.Clip.length));
+            if (!looping) {
+                SlaveMB.Self.StartCoroutine(StopClipCo(soundClip, soundClip.Clip.length));
+            }
             source.Play();
             if (soundClipMap.ContainsKey(source)) {
                 soundClipMap[source] = soundClip;
