@@ -52,7 +52,7 @@ namespace Braravex.SN.PhonecallSystem.Testing {
         }
 
         private void StartPhonecall() {
-            Phonecall phonecall = null;
+            Phonecall phonecall = PhonecallLibrary.TEMPLATE_PHONECALL_FULLSCREEN;
             phonecallController.StartPhonecall(phonecall);
             
             
