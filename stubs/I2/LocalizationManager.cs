@@ -69,6 +69,16 @@ namespace I2.Loc
 			return true;
 		}
 
+		// For the host: adds a term or replaces its texts, given in the languages' order.
+		public static void SetTerm (string term, params string[] texts)
+		{
+			Load ();
+			string[] row = new string [texts.Length + 1];
+			row [0] = term;
+			texts.CopyTo (row, 1);
+			terms [term] = row;
+		}
+
 		static void Load ()
 		{
 			if (terms != null) return;
