@@ -190,6 +190,7 @@ namespace UnityEngine {
 			Input.BeginFrame();
 			MonoBehaviour[] live = behaviours.ToArray();
 			foreach (MonoBehaviour mb in live) if (!mb.startCalled && Runs(mb)) { mb.startCalled = true; Message(mb, "Start"); }
+			foreach (MonoBehaviour mb in live) if (mb.startCalled && Runs(mb)) Message(mb, "FixedUpdate");
 			foreach (MonoBehaviour mb in live) if (mb.startCalled && Runs(mb)) Message(mb, "Update");
 			foreach (AsyncOperation op in loads) if (op.frame < Time.frameCount) op.progress = Math.Min(0.9f, op.progress + 0.3f);
 			ResumeDue();

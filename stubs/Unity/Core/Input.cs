@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Input: keys pressed by the host for one frame, no touches or axes, GPS position set by the host.
+// Stand-in for Unity's UnityEngine.Input: keys and the mouse wheel (axis "Mouse ScrollWheel") set by the host for one frame, no touches or other axes, GPS position set by the host.
 using System;
 using System.Collections.Generic;
 
@@ -48,17 +48,19 @@ namespace UnityEngine {
 	public static class Input {
 		static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
 		static readonly LocationService locationService = new LocationService();
+		static float wheel, pendingWheel;
 
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-		public static float GetAxis(string axisName) { return 0f; }
+		public static float GetAxis(string axisName) { return axisName == "Mouse ScrollWheel" ? wheel : 0f; }
 		public static Touch GetTouch(int index) { return default(Touch); }
 		public static int touchCount { get { return 0; } }
 		public static Vector3 mousePosition { get; internal set; }
 		public static LocationService location { get { return locationService; } }
 
 		internal static void Press(KeyCode key) { pressed.Add(key); }
-		internal static void BeginFrame() { down.UnionWith(pressed); pressed.Clear(); }
-		internal static void EndFrame() { down.Clear(); }
+		internal static void Scroll(float delta) { pendingWheel += delta; }
+		internal static void BeginFrame() { down.UnionWith(pressed); pressed.Clear(); wheel = pendingWheel; pendingWheel = 0; }
+		internal static void EndFrame() { down.Clear(); wheel = 0; }
 
 		internal static void SetLocation(float latitude, float longitude, float horizontalAccuracy) {
 			locationService.Set(new LocationInfo {
@@ -69,6 +71,7 @@ namespace UnityEngine {
 		internal static void Reset() {
 			pressed.Clear();
 			down.Clear();
+			wheel = pendingWheel = 0;
 			mousePosition = Vector3.zero;
 			locationService.Clear();
 		}

@@ -1,4 +1,4 @@
-// Stand-in for what the Unity player does around the scripts: the frame loop, pointer clicks, key presses, GPS, device settings and scene loads, driven by the host.
+// Stand-in for what the Unity player does around the scripts: the frame loop, pointer clicks, drags and the mouse wheel, key presses, GPS, device settings and scene loads, driven by the host.
 using System;
 using System.IO;
 using UnityEngine.EventSystems;
@@ -16,7 +16,7 @@ namespace UnityEngine {
 
 		static string DefaultDataPath { get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "CityTrail"); } }
 
-		// One frame: time, Start, Update, coroutines, Invoke timers, end of frame, then a requested scene load.
+		// One frame: time, Start, FixedUpdate (once), Update, coroutines, Invoke timers, end of frame, then a requested scene load.
 		public static void Step(float seconds) { EngineState.Step(seconds); }
 
 		// A tap on the object: its Button's onClick when active, enabled and interactable, else every enabled IPointerClickHandler on it.
@@ -37,6 +37,23 @@ namespace UnityEngine {
 			}
 			return handled;
 		}
+
+		// A drag on the object from one screen point to another (Drag and Scroll serve the minigame gestures): OnBeginDrag, one OnDrag and
+		// OnEndDrag on each enabled drag handler of the object; false if it has none.
+		public static bool Drag(GameObject go, Vector2 from, Vector2 to) {
+			if (go == null || !go.activeInHierarchy) return false;
+			var handlers = go.components.FindAll(c => (c is IBeginDragHandler || c is IDragHandler || c is IEndDragHandler) && !(c is Behaviour b && !b.enabled));
+			var data = new PointerEventData { position = from, dragging = true };
+			foreach (Component c in handlers) if (c is IBeginDragHandler h) Guard(() => h.OnBeginDrag(data));
+			data.position = to;
+			Input.mousePosition = to;
+			foreach (Component c in handlers) if (c is IDragHandler h) Guard(() => h.OnDrag(data));
+			foreach (Component c in handlers) if (c is IEndDragHandler h) Guard(() => h.OnEndDrag(data));
+			return handlers.Count > 0;
+		}
+
+		// Input.GetAxis("Mouse ScrollWheel") is delta during the next Step only.
+		public static void Scroll(float delta) { Input.Scroll(delta); }
 
 		static void Guard(Action action) {
 			try { action(); }

@@ -23,7 +23,8 @@ namespace UnityEngine {
 	public class BoxCollider : Collider { }
 
 	public class Renderer : Component {
-		public Bounds bounds => new Bounds(transform.position, Vector3.one);
+		// A blank sprite is one unit wide: the bounds are the object's scale around its position.
+		public Bounds bounds => new Bounds(transform.position, transform.localScale);
 	}
 
 	public class SpriteRenderer : Renderer {
