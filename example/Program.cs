@@ -85,6 +85,7 @@ public static class Program
 		AddView<SavefileView>(uiRoot, "SavefileView");
 		AddView<ScoreView>(uiRoot, "ScoreView");
 		AddView<CameraStreamView>(uiRoot, "CameraStreamView");
+		AddView<BioDiversityCalculatorView>(uiRoot, "BioDiversityCalculatorView");
 		AddView<PanoramaView>(uiRoot, "PanoramaView");
 		AddView<PhonecallPanel>(uiRoot, "PhonecallPanel");
 		new GameObject("GameInit").AddComponent<GameInit>();

@@ -96,6 +96,7 @@ namespace Braravex.SN.UI
 			savefileView = InitPrimaryView<SavefileView>();
             scoreView = InitPrimaryView<Braravex.ScoreSystem.View.ScoreView>();
 			cameraStreamView = InitPrimaryView<CameraStreamView> ( "PnlCameraStream" );
+			bioDiversityCalculatorView = InitPrimaryView<BioDiversityCalculatorView>();
 			panoramaView = InitPrimaryView<PanoramaView>();
 			mapPanel = InitView<MapPanel> ();
 
