@@ -236,8 +236,6 @@ public class MinigameTests
 	static void Start(bool clearSaves = true)
 	{
 		TestGame.Start(clearSaves);
-		// The sound system's sources are static and outlive a game; those of an earlier game are gone.
-		((List<AudioSource>)typeof(AudioController).GetField("audioSources", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).RemoveAll(source => source == null);
 		HangUp();
 	}
 

@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using Braravex.SN.PhonecallSystem;
+using Braravex.Unity.Engine.Audio;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -22,6 +24,9 @@ public static class TestGame
 			if (field.GetValue(null) is Phonecall call && call.CurrentState != Phonecall.State.Idle)
 				call.Cancel();
 		Simulator.Reset();
+		// The sound system's sources are static too; those of an earlier game are gone with it.
+		((List<AudioSource>)typeof(AudioController).GetField("audioSources", BindingFlags.Static | BindingFlags.NonPublic)
+			.GetValue(null)).RemoveAll(source => source == null);
 		// CustomTime keeps the last game's time until the new game's first frame.
 		CustomTime.Update();
 		Simulator.PersistentDataPath = DataPath;
