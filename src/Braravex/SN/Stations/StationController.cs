@@ -163,7 +163,7 @@ namespace Braravex.SN.Stations
 			if (!state)
 				return;
 
-			if (currentStation.GetCurrentState() == Station.State.Completed)
+			if (currentStation.GetCurrentState() == Station.State.Completed || currentStation.GetCurrentState() == Station.State.NearbyCompleted)
 				return;
 
 			CompleteStation();
