@@ -329,6 +329,7 @@ namespace Braravex.SN.Map
 		OnlineMapsMarker AddMarker (Vector2 markerPosition, MarkerType markerType, string label, bool enableCollision = false, MarkerLayer layer = MarkerLayer.DEFAULT)
 		{
 			var marker = api.AddMarker (markerPosition, markerType.TextureIncomplete);
+			marker.label = label;
 			marker.customData = layer;
 			marker.range = new OnlineMapsRange (markerType.MinRange, markerType.MaxRange);
 			marker.scale = markerType.Scale;
