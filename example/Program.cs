@@ -2,7 +2,7 @@
  * The host's part of the game, which Unity plays in the real app: it sets the persistent data
  * folder, builds the main scene's objects that carry the game's own views, adds GameInit, then
  * steps frames and reads commands from standard input, one a line:
- *   click NAME | key KEYCODE | gps LAT LON | marker LABEL | wait SECONDS | show | quit
+ *   click NAME (or shown TEXT) | key KEYCODE | gps LAT LON | marker LABEL | wait SECONDS | show | quit
  * Everything else the scene holds comes from the stand-in's placeholder rules.
  */
 using System;
@@ -35,7 +35,7 @@ public static class Program
 			{
 				case "": break;
 				case "click":
-					GameObject target = FindActive(argument);
+					GameObject target = FindActive(argument) ?? FindText(argument);
 					if (target == null || !Simulator.Click(target))
 						Console.WriteLine("> nothing to click: " + argument);
 					Simulator.Step(FRAME_SECONDS);
@@ -110,6 +110,16 @@ public static class Program
 		foreach (Transform transform in UnityEngine.Object.FindObjectsOfType<Transform>())
 			if (transform.name == name)
 				found = transform.gameObject;
+		return found;
+	}
+
+	/// <summary>The last active Text that shows this text, e.g. an answer's label.</summary>
+	public static GameObject FindText(string shown)
+	{
+		GameObject found = null;
+		foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>())
+			if (text.text == shown)
+				found = text.gameObject;
 		return found;
 	}
 
