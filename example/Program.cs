@@ -3,7 +3,7 @@
  * folder, builds the scenes' objects that carry the game's own scripts (the loading scene, which
  * activates the main scene with its views and GameInit; the ending scene), starts in the loading
  * scene, then steps frames and reads commands from standard input, one a line:
- *   click NAME | key KEYCODE | gps LAT LON | marker LABEL | wait SECONDS | show | quit
+ *   click NAME (or shown TEXT) | key KEYCODE | gps LAT LON | marker LABEL | wait SECONDS | show | quit
  * Everything else the scene holds comes from the stand-in's placeholder rules.
  */
 using System;
@@ -39,7 +39,7 @@ public static class Program
 			{
 				case "": break;
 				case "click":
-					GameObject target = FindActive(argument);
+					GameObject target = FindActive(argument) ?? FindText(argument);
 					if (target == null || !Simulator.Click(target))
 						Console.WriteLine("> nothing to click: " + argument);
 					Simulator.Step(FRAME_SECONDS);
@@ -151,6 +151,16 @@ public static class Program
 		foreach (Transform transform in UnityEngine.Object.FindObjectsOfType<Transform>())
 			if (transform.name == name)
 				found = transform.gameObject;
+		return found;
+	}
+
+	/// <summary>The last active Text that shows this text, e.g. an answer's label.</summary>
+	public static GameObject FindText(string shown)
+	{
+		GameObject found = null;
+		foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>())
+			if (text.text == shown)
+				found = text.gameObject;
 		return found;
 	}
 

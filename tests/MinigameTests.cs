@@ -249,12 +249,7 @@ public class MinigameTests
 	/// <summary>The placeholder prefab of a station's minigame, to be filled before the station is entered.</summary>
 	static GameObject Prefab(StationType station)
 	{
-		string path = "Prefabs/Minigames/" + station.MinigameId;
-		GameObject prefab = Resources.Load<GameObject>(path);
-		// The game's resource cache outlives a game: a prefab cached by an earlier game is dropped.
-		if (ResourceManager.Self.Get<GameObject>(path) != prefab)
-			ResourceManager.Self.UnloadAsset(path);
-		return prefab;
+		return Resources.Load<GameObject>("Prefabs/Minigames/" + station.MinigameId);
 	}
 
 	static T Add<T>(GameObject prefab, string parent, string name) where T : Component

@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using Braravex.SN.PhonecallSystem;
+using Braravex.Unity.Engine;
 using Braravex.Unity.Engine.Audio;
+using DialogueSystem;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -12,6 +14,7 @@ using Xunit;
 /// whole run, because LoadSave reads Application.persistentDataPath once.</summary>
 public static class TestGame
 {
+	private const BindingFlags PRIVATE = BindingFlags.Instance | BindingFlags.NonPublic;
 	public static readonly string DataPath = Path.Combine(AppContext.BaseDirectory, "Saves");
 
 	public static void Start(bool clearSaves = true)
@@ -19,10 +22,16 @@ public static class TestGame
 		if (clearSaves && Directory.Exists(DataPath))
 			Directory.Delete(DataPath, true);
 		// The library's calls are static and outlive a game; a call left running by an earlier
-		// game is cancelled, as a restarted app would have it idle.
+		// game is cancelled and its dialogue rewound, as a restarted app would have them.
 		foreach (FieldInfo field in typeof(PhonecallLibrary).GetFields())
-			if (field.GetValue(null) is Phonecall call && call.CurrentState != Phonecall.State.Idle)
-				call.Cancel();
+			if (field.GetValue(null) is Phonecall call)
+			{
+				if (call.CurrentState != Phonecall.State.Idle)
+					call.Cancel();
+				((Dialogue)typeof(Phonecall).GetField("dialogue", PRIVATE).GetValue(call)).Reset();
+			}
+		// So is the resource cache, which would hand out the assets of an earlier game.
+		typeof(ResourceManager).GetField("self", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 		Simulator.Reset();
 		// The sound system's sources are static too; those of an earlier game are gone with it.
 		((List<AudioSource>)typeof(AudioController).GetField("audioSources", BindingFlags.Static | BindingFlags.NonPublic)
