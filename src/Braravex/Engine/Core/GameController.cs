@@ -63,6 +63,9 @@ namespace Braravex.Engine.Core
 
 		public GameController()
 		{
+			// The calls are static and outlive the scene: a reloaded game drops the previous game's handler.
+			if (self != null)
+				PhonecallLibrary.WELCOME_BACK.OnAnswerSelected -= self.HandleOnAnswerSelected;
 			self = this;
 
 			// ---------------------------------------------------
