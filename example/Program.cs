@@ -2,7 +2,7 @@
  * The host's part of the game, which Unity plays in the real app: it sets the persistent data
  * folder, builds the main scene's objects that carry the game's own views, adds GameInit, then
  * steps frames and reads commands from standard input, one a line:
- *   click NAME | key KEYCODE | gps LAT LON | marker LABEL | wait SECONDS | show | quit
+ *   click NAME | key KEYCODE | gps LAT LON | marker LABEL | webcam on|off | wait SECONDS | show | quit
  * Everything else the scene holds comes from the stand-in's placeholder rules.
  */
 using System;
@@ -54,6 +54,9 @@ public static class Program
 					if (!TapMarker(argument))
 						Console.WriteLine("> no marker: " + argument);
 					Simulator.Step(FRAME_SECONDS);
+					break;
+				case "webcam":
+					Simulator.WebCamAuthorized = argument != "off";
 					break;
 				case "wait":
 					Wait(float.Parse(argument, CultureInfo.InvariantCulture));
