@@ -3,7 +3,7 @@
  * folder, builds the scenes' objects that carry the game's own scripts (the loading scene, which
  * activates the main scene with its views and GameInit; the ending scene), starts in the loading
  * scene, then steps frames and reads commands from standard input, one a line:
- *   click NAME (or shown TEXT) | key KEYCODE | gps LAT LON | marker LABEL | wait SECONDS | show | quit
+ *   click NAME (or shown TEXT) | key KEYCODE | gps LAT LON | marker LABEL | webcam on|off | wait SECONDS | show | quit
  * Everything else the scene holds comes from the stand-in's placeholder rules.
  */
 using System;
@@ -58,6 +58,9 @@ public static class Program
 					if (!TapMarker(argument))
 						Console.WriteLine("> no marker: " + argument);
 					Simulator.Step(FRAME_SECONDS);
+					break;
+				case "webcam":
+					Simulator.WebCamAuthorized = argument != "off";
 					break;
 				case "wait":
 					Wait(float.Parse(argument, CultureInfo.InvariantCulture));
