@@ -148,7 +148,7 @@ public class AnimatorTests
 		Transform source = Tree("Source", "Extra"), target = Tree("Target", null);
 		source.Find("Body/Arm").localPosition = new Vector3(1, 2, 3);
 		source.Find("Body/Leg").gameObject.SetActive(false);
-		string log = Logged(() => new TransformSynchronizer(source).CopyTo(new TransformSynchronizer(target)));
+		string log = TestGame.Logged(() => new TransformSynchronizer(source).CopyTo(new TransformSynchronizer(target)));
 		Assert.Contains("Error: Cannot copy state from Source to Target", log);
 		Assert.Contains("\tBody/Extra", log);
 		Assert.Equal(Vector3.zero, target.Find("Body/Arm").localPosition);
@@ -206,15 +206,5 @@ public class AnimatorTests
 	private static void Near(Vector2 expected, Vector2 actual)
 	{
 		Assert.True((expected - actual).magnitude < 1e-3f, expected + " != " + actual);
-	}
-
-	private static string Logged(Action action)
-	{
-		System.IO.TextWriter console = Console.Out;
-		System.IO.StringWriter log = new System.IO.StringWriter();
-		Console.SetOut(log);
-		action();
-		Console.SetOut(console);
-		return log.ToString();
 	}
 }

@@ -14,14 +14,14 @@ public class DebugPartsTests
 	public void SelfTestsLogTheirResultsByLoggingLevel()
 	{
 		Simulator.Reset();
-		string all = Logged(() => new TestController(TestController.LoggingLevel.ALL).Run());
+		string all = TestGame.Logged(() => new TestController(TestController.LoggingLevel.ALL).Run());
 		Assert.Contains("TOTAL: 2, <color=green>SUCCESS: 2, FAILURE: 0", all);
 		Assert.Contains("Braravex.Testing.ExampleTest: <color=green>SUCCESS", all);
 		Assert.Contains("Braravex.SN.Stations.Testing.StationTest: <color=green>SUCCESS", all);
 		Assert.Contains("OnComplete: ", all);
 		Assert.EndsWith("END OF TEST RESULTS</color>", all.TrimEnd());
 
-		string failed = Logged(() => new TestController(TestController.LoggingLevel.FAILED).Run());
+		string failed = TestGame.Logged(() => new TestController(TestController.LoggingLevel.FAILED).Run());
 		Assert.Contains("TOTAL: 2", failed);
 		Assert.DoesNotContain("ExampleTest", failed);
 	}
@@ -34,7 +34,7 @@ public class DebugPartsTests
 		EventSystemDebug debug = list.AddComponent<EventSystemDebug>();
 		ScrollListEventsHandler handler = list.AddComponent<ScrollListEventsHandler>();
 		PointerEventData data = new PointerEventData();
-		string log = Logged(() =>
+		string log = TestGame.Logged(() =>
 		{
 			Simulator.Click(list);
 			debug.OnDrag(data);
@@ -54,10 +54,10 @@ public class DebugPartsTests
 	{
 		Simulator.Reset();
 		new GameObject("ResourceTest").AddComponent<ResourceManagementTestMB>();
-		string log = Logged(() => Program.Wait(4.1f));
+		string log = TestGame.Logged(() => Program.Wait(4.1f));
 		Assert.Contains("Loading 1000 Sprites from Resources", log);
 		Assert.Equal(100, Copies());
-		log = Logged(() => Program.Wait(4.1f));
+		log = TestGame.Logged(() => Program.Wait(4.1f));
 		Assert.Contains("Unloading Sprites", log);
 		Assert.Equal(0, Copies());
 	}
@@ -127,15 +127,5 @@ public class DebugPartsTests
 	private static string Text(string name)
 	{
 		return Program.FindActive(name).GetComponent<Text>().text;
-	}
-
-	private static string Logged(Action action)
-	{
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		action();
-		Console.SetOut(console);
-		return log.ToString();
 	}
 }

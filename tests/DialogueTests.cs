@@ -6,25 +6,15 @@ using Xunit;
 
 public class DialogueTests
 {
-	private static string Log(Action action)
-	{
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try { action(); }
-		finally { Console.SetOut(console); }
-		return log.ToString();
-	}
-
 	[Fact]
 	public void PhonecallRefusesStepsItsStateDoesNotAllowAndRestartsAfterItsEnd()
 	{
 		Phonecall call = new Phonecall(new DialogueWelcomeBack());
-		Assert.Contains("Error: Can't GetNext, Phonecall is in State:Idle", Log(() => Assert.Null(call.GetNext())));
+		Assert.Contains("Error: Can't GetNext, Phonecall is in State:Idle", TestGame.Logged(() => Assert.Null(call.GetNext())));
 		Assert.Throws<InvalidOperationException>(() => call.End());
 
 		call.Start();
-		Assert.Contains("Error: Can't Start, Phonecall is in State:Printing", Log(call.Start));
+		Assert.Contains("Error: Can't Start, Phonecall is in State:Printing", TestGame.Logged(call.Start));
 		Assert.Equal("DLG_WELCOME_BACK_MSG_1", call.GetNext().Message);
 		Answer[] answers = call.GetNext().Answers;
 		Assert.Equal(Phonecall.State.WaitForAnswer, call.CurrentState);
@@ -48,7 +38,7 @@ public class DialogueTests
 		dialogue.CreateAnswer("A", null, "M_MISSING").AddVarChange("V_CHANGED", 1, true)
 			.AddConditionalTargetMessage("M").AddCondition("V_TESTED", value => true);
 
-		string log = Log(dialogue.Validate);
+		string log = TestGame.Logged(dialogue.Validate);
 
 		Assert.Contains("Error: No Start Message defined!", log);
 		Assert.Contains("Error: Missing Answer Detected: A_MISSING. Used in Message: M", log);
@@ -57,7 +47,7 @@ public class DialogueTests
 		Assert.Contains("Error: Missing Var Detected: V_TESTED. Used as ConditionalTarget in Answer: A", log);
 		Assert.Contains("Error: Validation failed", log);
 		dialogue.SetStartMessage("M");
-		Assert.Contains("not validated", Log(() => Assert.Null(dialogue.GetCurrentMessage())));
+		Assert.Contains("not validated", TestGame.Logged(() => Assert.Null(dialogue.GetCurrentMessage())));
 	}
 
 	[Fact]

@@ -16,7 +16,7 @@ public class HelperTests
 	public void DebugKeysLogAndRequestAScreenshot()
 	{
 		TestGame.Start();
-		string log = Logged(() =>
+		string log = TestGame.Logged(() =>
 		{
 			Simulator.PressKey(KeyCode.F1);
 			Simulator.PressKey(KeyCode.P);
@@ -33,7 +33,7 @@ public class HelperTests
 		CustomTime.Update();
 		ActionTimer timer = new ActionTimer();
 		int fired = 0;
-		Assert.Contains("Error: Can't Pause timer", Logged(timer.Pause));
+		Assert.Contains("Error: Can't Pause timer", TestGame.Logged(timer.Pause));
 
 		timer.Fire(() => fired++, 0.25f, 1);
 		Run(timer, 1);
@@ -198,15 +198,5 @@ public class HelperTests
 			CustomTime.Update();
 			timer.Update();
 		}
-	}
-
-	private static string Logged(Action action)
-	{
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		action();
-		Console.SetOut(console);
-		return log.ToString();
 	}
 }

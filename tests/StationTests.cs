@@ -139,13 +139,9 @@ public class StationTests
 	public void AnAnswerChangeInACompletedStationDoesNotCompleteItAgain()
 	{
 		Begin();
-		Program.TapMarker("STN_NAME_10");
-		EndCalls();
-		Simulator.Click(Checkbox("S8_Q1_A3_C"));
-		Simulator.Click(Checkbox("S8_Q1_A4_C"));
-		EndCalls();
+		SolveStation8();
 
-		string log = Log(() =>
+		string log = TestGame.Logged(() =>
 		{
 			Simulator.Click(Program.FindText("S8_Q1_A4_C"));
 			Simulator.Click(Program.FindText("S8_Q1_A4_C"));
@@ -160,11 +156,7 @@ public class StationTests
 	public void LeavingShowsTheMapAndCompletionIsRestoredAtTheNextStart()
 	{
 		Begin();
-		Program.TapMarker("STN_NAME_10");
-		EndCalls();
-		Simulator.Click(Checkbox("S8_Q1_A3_C"));
-		Simulator.Click(Checkbox("S8_Q1_A4_C"));
-		EndCalls();
+		SolveStation8();
 		TestGame.Click("BtnAbandon");
 		Program.Wait(2);
 
@@ -187,11 +179,7 @@ public class StationTests
 		Begin();
 		foreach (Answer answer in Db.GetAnswerStates().Keys.Where(a => !a.UID.StartsWith("S8_")))
 			Db.SetAnswerState(answer, answer.IsCorrect);
-		Program.TapMarker("STN_NAME_10");
-		EndCalls();
-		Simulator.Click(Checkbox("S8_Q1_A3_C"));
-		Simulator.Click(Checkbox("S8_Q1_A4_C"));
-		EndCalls();
+		SolveStation8();
 		TestGame.Click("BtnAbandon");
 		Program.Wait(1.5f);
 
@@ -275,19 +263,19 @@ public class StationTests
 	}
 
 	/// <summary>The texts of the calls read through until no call is left.</summary>
-	private static string Calls()
+	/// <summary>Enters station 8 by its marker and ticks its two right answers, ending the calls.</summary>
+	private static void SolveStation8()
 	{
-		return Log(EndCalls);
+		Program.TapMarker("STN_NAME_10");
+		EndCalls();
+		Simulator.Click(Checkbox("S8_Q1_A3_C"));
+		Simulator.Click(Checkbox("S8_Q1_A4_C"));
+		EndCalls();
 	}
 
-	private static string Log(Action action)
+	private static string Calls()
 	{
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try { action(); }
-		finally { Console.SetOut(console); }
-		return log.ToString();
+		return TestGame.Logged(EndCalls);
 	}
 
 	private static Answer Answer(string uid)

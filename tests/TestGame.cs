@@ -56,4 +56,15 @@ public static class TestGame
 		GameObject target = Program.FindActive(name);
 		return target == null ? null : target.GetComponent<Text>().text;
 	}
+
+	/// <summary>What the game logs while the action runs.</summary>
+	public static string Logged(Action action)
+	{
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try { action(); }
+		finally { Console.SetOut(console); }
+		return log.ToString();
+	}
 }
