@@ -40,7 +40,7 @@ public static class Program
 				case "": break;
 				case "click":
 					GameObject target = FindActive(argument) ?? FindText(argument);
-					if (target == null || !Simulator.Click(target))
+					if (target == null || !(Simulator.Click(target) || ClickBeside(target)))
 						Console.WriteLine("> nothing to click: " + argument);
 					Simulator.Step(FRAME_SECONDS);
 					break;
@@ -165,6 +165,16 @@ public static class Program
 			if (text.text == shown)
 				found = text.gameObject;
 		return found;
+	}
+
+	/// <summary>A text laid beside a button, such as a tab's label, passes the click on to it.</summary>
+	private static bool ClickBeside(GameObject text)
+	{
+		Transform parent = text.transform.parent;
+		for (int i = 0; parent != null && i < parent.childCount; i++)
+			if (parent.GetChild(i).gameObject != text && Simulator.Click(parent.GetChild(i).gameObject))
+				return true;
+		return false;
 	}
 
 	public static bool TapMarker(string label)
