@@ -150,20 +150,21 @@ public static class Program
 	/// <summary>The active object of that name, the last one made when there are several.</summary>
 	public static GameObject FindActive(string name)
 	{
-		GameObject found = null;
-		foreach (Transform transform in UnityEngine.Object.FindObjectsOfType<Transform>())
-			if (transform.name == name)
-				found = transform.gameObject;
-		return found;
+		return FindLast<Transform>(transform => transform.name == name);
 	}
 
 	/// <summary>The last active Text that shows this text, e.g. an answer's label.</summary>
 	public static GameObject FindText(string shown)
 	{
+		return FindLast<Text>(text => text.text == shown);
+	}
+
+	private static GameObject FindLast<T>(Predicate<T> match) where T : Component
+	{
 		GameObject found = null;
-		foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>())
-			if (text.text == shown)
-				found = text.gameObject;
+		foreach (T component in UnityEngine.Object.FindObjectsOfType<T>())
+			if (match(component))
+				found = component.gameObject;
 		return found;
 	}
 

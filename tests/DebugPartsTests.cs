@@ -92,16 +92,16 @@ public class DebugPartsTests
 		Simulator.Step(0.1f);
 		Assert.False(box.gameObject.activeSelf);
 
-		Click("BtnStartPhonecall");
-		Assert.Equal("DLG_TEMPLATE_ENTRY_INTRO", Text("TxtBody"));
+		TestGame.Click("BtnStartPhonecall");
+		Assert.Equal("DLG_TEMPLATE_ENTRY_INTRO", TestGame.Text("TxtBody"));
 		Assert.Equal("DLG_TEMPLATE_ENTRY_ANSWER_A", answer1.text);
 		Assert.Null(Program.FindActive("BtnContinue"));
-		Click("BtnAnswer2");
-		Assert.Equal("DLG_TEMPLATE_ENTRY_END_2_1", Text("TxtBody"));
-		Click("BtnContinue");
-		Assert.Equal("DLG_TEMPLATE_ENTRY_END_2_2", Text("TxtBody"));
+		TestGame.Click("BtnAnswer2");
+		Assert.Equal("DLG_TEMPLATE_ENTRY_END_2_1", TestGame.Text("TxtBody"));
+		TestGame.Click("BtnContinue");
+		Assert.Equal("DLG_TEMPLATE_ENTRY_END_2_2", TestGame.Text("TxtBody"));
 		Assert.Null(Program.FindActive("BtnContinue"));
-		Click("BtnEnd");
+		TestGame.Click("BtnEnd");
 		Assert.False(box.gameObject.activeSelf);
 	}
 
@@ -116,16 +116,5 @@ public class DebugPartsTests
 		GameObject child = new GameObject(name);
 		child.transform.SetParent(parent);
 		return child;
-	}
-
-	private static void Click(string name)
-	{
-		Assert.True(Simulator.Click(Program.FindActive(name)), "nothing to click: " + name);
-		Simulator.Step(0.1f);
-	}
-
-	private static string Text(string name)
-	{
-		return Program.FindActive(name).GetComponent<Text>().text;
 	}
 }

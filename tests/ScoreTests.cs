@@ -126,15 +126,14 @@ public class ScoreTests
 
 	private static void ClickText(string content)
 	{
-		Text text = Array.Find(UnityEngine.Object.FindObjectsOfType<Text>(), t => t.text == content);
-		Assert.True(text != null && Simulator.Click(text.gameObject), "nothing to click: " + content);
+		GameObject text = Program.FindText(content);
+		Assert.True(text != null && Simulator.Click(text), "nothing to click: " + content);
 		Program.Wait(1);
 	}
 
 	private static void ClickTab(string header)
 	{
-		Text text = Array.Find(UnityEngine.Object.FindObjectsOfType<Text>(), t => t.text == header);
-		Assert.True(Simulator.Click(text.transform.parent.Find("BtnTab").gameObject), "no tab: " + header);
+		Assert.True(Simulator.Click(Program.FindText(header).transform.parent.Find("BtnTab").gameObject), "no tab: " + header);
 		Program.Wait(1);
 	}
 
