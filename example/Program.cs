@@ -1,8 +1,8 @@
 /*
  * The host's part of the game, which Unity plays in the real app: it sets the persistent data
  * folder, builds the scenes' objects that carry the game's own scripts (the loading scene, which
- * activates the main scene with its views and GameInit; the ending scene), starts in the loading
- * scene, then steps frames and reads commands from standard input, one a line:
+ * activates the main scene with its views and GameInit; the ending scene) and the minigame prefabs'
+ * contents, starts in the loading scene, then steps frames and reads commands from standard input, one a line:
  *   click NAME (or shown TEXT) | key KEYCODE | gps LAT LON | marker LABEL | webcam on|off | wait SECONDS | show | quit
  * Everything else the scene holds comes from the stand-in's placeholder rules.
  */
@@ -12,8 +12,11 @@ using System.IO;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
+using Braravex;
 using Braravex.Engine.UI;
 using Braravex.SN;
+using Braravex.SN.Stations;
+using Braravex.SN.Stations.Minigames;
 using Braravex.SN.UI;
 using Braravex.ScoreSystem.View;
 using Braravex.Unity.Engine;
@@ -27,6 +30,7 @@ public static class Program
 		if (args.Length > 0)
 			Simulator.PersistentDataPath = Path.GetFullPath(args[0]);
 		Simulator.SceneBuilder = BuildScene;
+		FillMinigamePrefabs();
 		Simulator.LoadScene("LoadingScene");
 		Simulator.Step(FRAME_SECONDS);
 
@@ -98,12 +102,12 @@ public static class Program
 		mainView.visibleAtStart = true;
 		AddView<MapPanel>(mainView.transform, "PnlMap");
 		AddView<MinigamePanel>(mainView.transform, "PnlMinigame");
-		AddView<AboutView>(uiRoot, "AboutView");
+		AboutView aboutView = AddView<AboutView>(uiRoot, "AboutView");
 		AddView<SavefileView>(uiRoot, "SavefileView");
-		AddView<ScoreView>(uiRoot, "ScoreView");
-		AddView<CameraStreamView>(uiRoot, "CameraStreamView");
-		AddView<BioDiversityCalculatorView>(uiRoot, "BioDiversityCalculatorView");
-		AddView<PanoramaView>(uiRoot, "PanoramaView");
+		foreach (PrimaryView view in new PrimaryView[] { aboutView, AddView<ScoreView>(uiRoot, "ScoreView"),
+			AddView<CameraStreamView>(uiRoot, "CameraStreamView"), AddView<BioDiversityCalculatorView>(uiRoot, "BioDiversityCalculatorView"),
+			AddView<PanoramaView>(uiRoot, "PanoramaView") })
+			view.previousView = mainView;
 		AddView<PhonecallPanel>(uiRoot, "PhonecallPanel");
 		new GameObject("GameInit").AddComponent<GameInit>();
 	}
@@ -115,12 +119,70 @@ public static class Program
 		GameObject initialization = new GameObject("ApplicationInitialization");
 		initialization.SetActive(false);
 		AppInitializerMB initializer = initialization.AddComponent<AppInitializerMB>();
-		BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
-		typeof(AppInitializerMB).GetField("entryScene", flags).SetValue(initializer, "MainScene");
-		typeof(AppInitializerMB).GetField("requireManualActivation", flags).SetValue(initializer, true);
+		Set(initializer, "entryScene", "MainScene");
+		Set(initializer, "requireManualActivation", true);
 		initialization.SetActive(true);
 		new GameObject("LoadingBar").AddComponent<LoadingBarViewMB>();
 		AddLeaves(new GameObject("LoadingScreenCanvas")).AddComponent<LoadingViewAnimationAttacherMB>();
+	}
+
+	/// <summary>Fills the minigame prefabs, placeholders on the stand-in, with the table and detail
+	/// objects that the prefab files hold, their fields set as those files set them.</summary>
+	public static void FillMinigamePrefabs()
+	{
+		GameObject pfalz = Prefab(StationType.STATION_1);
+		Set(Add<MinigameTableShowTextObject>(pfalz, "TopView", "Sign"), "localizationKey", "S1_AT1");
+		MinigameTableShowPolaroidObject photo = Add<MinigameTableShowPolaroidObject>(pfalz, "TopView", "Photo");
+		Set(photo, "localizationKey", "S1_AT2");
+		Set(photo, "sprite", Resources.Load<Sprite>("Sprites/Minigames/Photo"));
+
+		Add<MinigameTableAudioObject>(Prefab(StationType.STATION_3), "TopView", "Radio").SoundClipPath = "Rhein";
+
+		GameObject bienenhotel = Prefab(StationType.STATION_4);
+		BeehouseUITest beehouse = Add<BeehouseUITest>(bienenhotel, "DetailView", "Beehouse");
+		ParticleSystem effect = beehouse.gameObject.AddComponent<ParticleSystem>();
+		foreach (FieldInfo field in typeof(BeehouseUITest).GetFields())
+			if (field.FieldType == typeof(ParticleSystem))
+				field.SetValue(beehouse, effect);
+		Set(Add<MinigameTableObject>(bienenhotel, "TopView", "House"), "detailViewObject", beehouse);
+
+		GameObject erlenmatt = Prefab(StationType.STATION_6);
+		Set(Add<MinigameTableObject>(erlenmatt, "TopView", "Board"), "detailViewObject", Add<MinigameDetailObject>(erlenmatt, "DetailView", "Detail"));
+		MinigamePannable meadow = Add<MinigamePannable>(erlenmatt, "DetailView/Detail", "Meadow");
+		meadow.gameObject.AddComponent<MinigameZoomable>();
+		meadow.transform.localScale = new Vector3(20, 40, 1);
+		Add<MinigameRotatable>(erlenmatt, "DetailView/Detail", "Stone");
+		Set(Add<MinigameTableSoundTrigger>(erlenmatt, "TopView", "Bee"), "audioClip", Resources.Load<AudioClip>("Sounds/Buzz"));
+
+		Add<MinigameTablePanoramaViewer>(Prefab(StationType.STATION_7), "TopView", "Viewer").texture = new Cubemap();
+
+		GameObject tierpark = Prefab(StationType.STATION_8);
+		Set(Add<MinigameTableObject>(tierpark, "TopView", "Notebook"), "detailViewObject", Add<ClickCounter>(tierpark, "DetailView", "Counter"));
+		Add<MinigameTableBeeVisionObject>(tierpark, "TopView", "BeeEyes");
+		Add<MinigameTableBioDiversityCalculatorObject>(tierpark, "TopView", "Calculator");
+	}
+
+	/// <summary>The prefab of a station's minigame.</summary>
+	public static GameObject Prefab(StationType station)
+	{
+		return Resources.Load<GameObject>("Prefabs/Minigames/" + station.MinigameId);
+	}
+
+	private static T Add<T>(GameObject prefab, string parent, string name) where T : Component
+	{
+		GameObject child = new GameObject(name);
+		child.transform.SetParent(prefab.transform.Find(parent), false);
+		return child.AddComponent<T>();
+	}
+
+	/// <summary>Sets a serialized field, public or private, as a scene or prefab file does.</summary>
+	public static void Set(object target, string field, object value)
+	{
+		Type type = target.GetType();
+		BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+		while (type.GetField(field, flags) == null)
+			type = type.BaseType;
+		type.GetField(field, flags).SetValue(target, value);
 	}
 
 	private static GameObject AddLeaves(GameObject canvas)

@@ -1,37 +1,30 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
-using Braravex;
 using Braravex.Engine.Core;
 using Braravex.SN.PhonecallSystem;
 using Braravex.SN.ProgressTracking;
 using Braravex.SN.Stations;
 using Braravex.SN.Stations.Minigames;
 using Braravex.SN.UI;
-using Braravex.Unity.Engine;
-using Braravex.Unity.Engine.Audio;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>No minigame prefab exists: each test puts the table and detail objects into the placeholder
-/// prefab of a station's minigame, as the real prefab holds them, before entering the station.</summary>
+/// <summary>The minigames as the example's prefabs hold them.</summary>
 public class MinigameTests
 {
 	[Fact]
 	public void EnteringAStationStartsItsMinigameShowsItAgainOnReEntryAndDestroysItForAnother()
 	{
 		Start();
-		GameObject prefab = Prefab(StationType.STATION_1);
-		Set(Add<MinigameTableObject>(prefab, "TopView", "GermanSign"), "activeLanguageCodes", new[] { "de" });
-		Add<MinigameDetailObject>(prefab, "DetailView", "Detail");
+		Program.Set(Program.Prefab(StationType.STATION_1).transform.Find("TopView/Sign").GetComponent<MinigameTableObject>(), "activeLanguageCodes", new[] { "de" });
 		Enter(StationType.STATION_1);
 
 		GameObject root = GameObject.Find("MinigameContainer").transform.GetChild(0).gameObject;
 		Assert.Equal("Minigame_1_Pfalz(Clone)", root.name);
 		Assert.True(root.transform.Find("TopView").gameObject.activeInHierarchy);
 		Assert.NotNull(root.transform.Find("Background").GetComponent<MBEventListener>());
-		foreach (string hidden in new[] { "DetailView", "Background", "InteractionBlocker", "TopView/GermanSign", "DetailView/Detail" })
+		foreach (string hidden in new[] { "DetailView", "Background", "InteractionBlocker", "TopView/Sign" })
 			Assert.False(root.transform.Find(hidden).gameObject.activeSelf, hidden);
 
 		TestGame.Click("BtnAbandon");
@@ -49,18 +42,12 @@ public class MinigameTests
 	public void TappingATextOrPolaroidObjectOpensItsDetailViewAndBtnBackClosesIt()
 	{
 		Start();
-		GameObject prefab = Prefab(StationType.STATION_1);
-		Set(Add<MinigameTableShowTextObject>(prefab, "TopView", "Sign"), "localizationKey", "STN_NAME_1");
-		MinigameTableShowPolaroidObject polaroid = Add<MinigameTableShowPolaroidObject>(prefab, "TopView", "Photo");
-		Sprite picture = new Sprite();
-		Set(polaroid, "localizationKey", "STN_NAME_2");
-		Set(polaroid, "sprite", picture);
 		Enter(StationType.STATION_1);
 
 		TestGame.Click("Sign");
 		Assert.NotNull(Program.FindActive("DetailView"));
 		Assert.NotNull(Program.FindActive("BtnBack"));
-		Assert.Equal("STN_NAME_1", TestGame.Text("TxtContent"));
+		Assert.Equal("S1_AT1", TestGame.Text("TxtContent"));
 		Assert.Equal(1, Score(ScoreEntryType.MINIGAME_TABLE_OBJECT_INTERACTION_COUNT));
 
 		TestGame.Click("BtnBack");
@@ -68,15 +55,14 @@ public class MinigameTests
 		Assert.Null(Program.FindActive("BtnBack"));
 
 		TestGame.Click("Photo");
-		Assert.Equal("STN_NAME_2", TestGame.Text("TxtContent"));
-		Assert.Same(picture, Program.FindActive("PolaroidCanvasDetailObject(Clone)").transform.Find("PnlContent").GetComponent<Image>().sprite);
+		Assert.Equal("S1_AT2", TestGame.Text("TxtContent"));
+		Assert.Equal("Photo", Program.FindActive("PolaroidCanvasDetailObject(Clone)").transform.Find("PnlContent").GetComponent<Image>().sprite.name);
 	}
 
 	[Fact]
 	public void AudioObjectPlaysAndStopsItsSoundAndTheStopButtonStopsAStoppableOne()
 	{
 		Start();
-		Add<MinigameTableAudioObject>(Prefab(StationType.STATION_3), "TopView", "Radio").SoundClipPath = "Jungle";
 		Enter(StationType.STATION_3);
 		GameObject radio = Program.FindActive("Radio");
 		Assert.Null(Program.FindActive("PnlSoundControl"));
@@ -144,10 +130,7 @@ public class MinigameTests
 	public void CameraObjectsOpenTheWebcamViewsAndTheirReturnButtonsGoBack()
 	{
 		Start();
-		GameObject prefab = Prefab(StationType.STATION_6);
-		Add<MinigameTableBeeVisionObject>(prefab, "TopView", "BeeEyes");
-		Add<MinigameTableBioDiversityCalculatorObject>(prefab, "TopView", "Calculator");
-		Enter(StationType.STATION_6);
+		Enter(StationType.STATION_8);
 		HangUp();
 		ViewController views = GameController.Self.ViewController;
 
@@ -156,6 +139,10 @@ public class MinigameTests
 		Assert.True(((WebCamTexture)Program.FindActive("RimgCameraStream").GetComponent<RawImage>().texture).isPlaying);
 		Assert.NotEqual(Phonecall.State.Idle, PhonecallLibrary.BEE_VISION_INTRO.CurrentState);
 		TestGame.Click("BtnReturn");
+		Assert.Same(views.mainView, views.CurrentView);
+		TestGame.Click("BeeEyes");
+		Simulator.PressKey(KeyCode.Escape);
+		Simulator.Step(Program.FRAME_SECONDS);
 		Assert.Same(views.mainView, views.CurrentView);
 
 		TestGame.Click("Calculator");
@@ -171,8 +158,7 @@ public class MinigameTests
 	public void PanoramaViewerShowsItsTextureOnTheSkyboxAndBtnBackGoesBack()
 	{
 		Start();
-		Cubemap texture = new Cubemap();
-		Add<MinigameTablePanoramaViewer>(Prefab(StationType.STATION_7), "TopView", "Viewer").texture = texture;
+		Cubemap texture = Program.Prefab(StationType.STATION_7).transform.Find("TopView/Viewer").GetComponent<MinigameTablePanoramaViewer>().texture;
 		Enter(StationType.STATION_7);
 		HangUp();
 		ViewController views = GameController.Self.ViewController;
@@ -192,18 +178,10 @@ public class MinigameTests
 	public void DetailObjectsPanZoomAndRotateOnDragsWheelAndTapsAndATableObjectSoundsOnATap()
 	{
 		Start();
-		GameObject prefab = Prefab(StationType.STATION_5);
-		Set(Add<MinigameTableObject>(prefab, "TopView", "Board"), "detailViewObject", Add<MinigameDetailObject>(prefab, "DetailView", "Detail"));
-		MinigamePannable meadow = Add<MinigamePannable>(prefab, "DetailView/Detail", "Meadow");
-		meadow.gameObject.AddComponent<MinigameZoomable>();
-		meadow.transform.localScale = new Vector3(20, 40, 1);
-		Add<MinigameRotatable>(prefab, "DetailView/Detail", "Stone");
-		AudioClip buzz = new AudioClip();
-		Set(Add<MinigameTableSoundTrigger>(prefab, "TopView", "Bee"), "audioClip", buzz);
-		Enter(StationType.STATION_5);
+		Enter(StationType.STATION_6);
 
 		Simulator.Click(Program.FindActive("Bee"));
-		Assert.True(AudioController.isPlaying(new SoundClip(buzz)));
+		Assert.Contains(UnityEngine.Object.FindObjectsOfType<AudioSource>(), source => source.isPlaying && source.clip.name == "Buzz");
 
 		TestGame.Click("Board");
 		Transform picture = Program.FindActive("Meadow").transform;
@@ -246,27 +224,6 @@ public class MinigameTests
 		Simulator.Step(Program.FRAME_SECONDS);
 	}
 
-	/// <summary>The placeholder prefab of a station's minigame, to be filled before the station is entered.</summary>
-	static GameObject Prefab(StationType station)
-	{
-		return Resources.Load<GameObject>("Prefabs/Minigames/" + station.MinigameId);
-	}
-
-	static T Add<T>(GameObject prefab, string parent, string name) where T : Component
-	{
-		GameObject go = new GameObject(name);
-		go.transform.SetParent(prefab.transform.Find(parent), false);
-		return go.AddComponent<T>();
-	}
-
-	static void Set(object target, string field, object value)
-	{
-		Type type = target.GetType();
-		while (type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) == null)
-			type = type.BaseType;
-		type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
-	}
-
 	static void Near(Vector3 expected, Vector3 actual)
 	{
 		Assert.True((expected - actual).magnitude < 0.001f, actual.ToString());
@@ -286,13 +243,6 @@ public class MinigameTests
 	/// <summary>Enters the beehouse station and opens its game; gives the messages of the calls from then on.</summary>
 	static List<string> OpenBeehouse()
 	{
-		GameObject prefab = Prefab(StationType.STATION_4);
-		BeehouseUITest game = Add<BeehouseUITest>(prefab, "DetailView", "Beehouse");
-		ParticleSystem effect = game.gameObject.AddComponent<ParticleSystem>();
-		foreach (FieldInfo field in typeof(BeehouseUITest).GetFields())
-			if (field.FieldType == typeof(ParticleSystem))
-				field.SetValue(game, effect);
-		Set(Add<MinigameTableObject>(prefab, "TopView", "House"), "detailViewObject", game);
 		Enter(StationType.STATION_4);
 		HangUp();
 		List<string> calls = new List<string>();
@@ -314,8 +264,6 @@ public class MinigameTests
 	/// <summary>Enters the biodiversity station and opens its click counter; gives the counters' panel.</summary>
 	static Transform OpenCounter()
 	{
-		GameObject prefab = Prefab(StationType.STATION_8);
-		Set(Add<MinigameTableObject>(prefab, "TopView", "Notebook"), "detailViewObject", Add<ClickCounter>(prefab, "DetailView", "Counter"));
 		Enter(StationType.STATION_8);
 		TestGame.Click("Notebook");
 		return Program.FindActive("PnlCounters").transform;

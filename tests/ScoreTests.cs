@@ -1,8 +1,6 @@
 using System;
-using System.Reflection;
 using Braravex.Engine.Core;
 using Braravex.SN.ProgressTracking;
-using Braravex.SN.Stations.Minigames;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -37,14 +35,10 @@ public class ScoreTests
 	public void WalkingWrongAnswersTableObjectsAndTheBeehouseScoreAreCounted()
 	{
 		TestGame.Start();
-		GameObject prefab = Resources.Load<GameObject>("Prefabs/Minigames/Minigame_1_Pfalz");
-		MinigameDetailObject detail = Add<MinigameDetailObject>(prefab.transform.Find("DetailView"), "Detail");
-		MinigameTableObject table = Add<MinigameTableObject>(prefab.transform.Find("TopView"), "TableObject");
-		typeof(MinigameTableObject).GetField("detailViewObject", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(table, detail);
-
 		EnterStation1();
 		ClickText("S1_Q1_A3");
-		TestGame.Click("TableObject");
+		TestGame.Click("Sign");
+		TestGame.Click("BtnBack");
 		GameController.Self.StationController.CurrentStation.Minigame.RegisterScore(ScoreEntryType.BEEHOUSE_SCORE, 75);
 		TestGame.Click("BtnShowScoreView");
 
@@ -135,12 +129,5 @@ public class ScoreTests
 	{
 		Assert.True(Simulator.Click(Program.FindText(header).transform.parent.Find("BtnTab").gameObject), "no tab: " + header);
 		Program.Wait(1);
-	}
-
-	private static T Add<T>(Transform parent, string name) where T : Component
-	{
-		GameObject child = new GameObject(name);
-		child.transform.SetParent(parent, false);
-		return child.AddComponent<T>();
 	}
 }

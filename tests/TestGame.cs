@@ -33,6 +33,7 @@ public static class TestGame
 		// So is the resource cache, which would hand out the assets of an earlier game.
 		typeof(ResourceManager).GetField("self", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 		Simulator.Reset();
+		Program.FillMinigamePrefabs();
 		// The sound system's sources are static too; those of an earlier game are gone with it.
 		((List<AudioSource>)typeof(AudioController).GetField("audioSources", BindingFlags.Static | BindingFlags.NonPublic)
 			.GetValue(null)).RemoveAll(source => source == null);
