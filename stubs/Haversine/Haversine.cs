@@ -3,7 +3,7 @@ using System;
 
 namespace HaversineFormula
 {
-	public enum DistanceType { Kilometers, Miles }
+	public enum DistanceType { Kilometers }
 
 	public struct Position
 	{
@@ -19,12 +19,10 @@ namespace HaversineFormula
 	public static class Haversine
 	{
 		const double EARTH_RADIUS_KM = 6371;
-		const double KM_PER_MILE = 1.609344;
 
 		public static double Distance (Position pos1, Position pos2, DistanceType type)
 		{
-			double km = DistanceKm (pos1.Longitude, pos1.Latitude, pos2.Longitude, pos2.Latitude);
-			return type == DistanceType.Miles ? km / KM_PER_MILE : km;
+			return DistanceKm (pos1.Longitude, pos1.Latitude, pos2.Longitude, pos2.Latitude);
 		}
 
 		// Arguments are longitude before latitude, in degrees.

@@ -81,15 +81,7 @@ public class OnlineMapsRange
 
 public class OnlineMapsPositionRange
 {
-	public float minLat, minLng, maxLat, maxLng;
-	public OnlineMapsPositionRangeType type;
-
 	public OnlineMapsPositionRange (float minLat, float minLng, float maxLat, float maxLng, OnlineMapsPositionRangeType type)
 	{
-		this.minLat = minLat;
-		this.minLng = minLng;
-		this.maxLat = maxLat;
-		this.maxLng = maxLng;
-		this.type = type;
 	}
 }

@@ -3,9 +3,9 @@ using System;
 using System.IO;
 
 namespace UnityEngine {
-	public enum SystemLanguage { Chinese = 6, Dutch = 9, English = 10, French = 14, German = 15, Italian = 21, Japanese = 22, Portuguese = 28, Russian = 30, Spanish = 34, Unknown = 42 }
+	public enum SystemLanguage { English = 10 }
 
-	public enum UserAuthorization { WebCam = 1, Microphone = 2 }
+	public enum UserAuthorization { WebCam = 1 }
 
 	public static class Application {
 		public static string persistentDataPath { get { return Simulator.PersistentDataPath; } }
@@ -13,7 +13,7 @@ namespace UnityEngine {
 		public static bool isEditor { get { return false; } }
 		public static bool isMobilePlatform { get { return false; } }
 		public static bool isPlaying { get { return true; } }
-		public static SystemLanguage systemLanguage { get { return Simulator.SystemLanguage; } }
+		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
 
 		public static bool HasUserAuthorization(UserAuthorization mode) {
 			return mode == UserAuthorization.WebCam && Simulator.WebCamAuthorized;

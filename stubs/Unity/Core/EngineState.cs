@@ -87,7 +87,7 @@ namespace UnityEngine {
 			return null;
 		}
 
-		// Calls a parameterless message if the behaviour has it; a returned IEnumerator (Start as coroutine) is startCalled.
+		// Calls a parameterless message if the behaviour has it; a returned IEnumerator (Start as coroutine) is started.
 		internal static void Message(MonoBehaviour mb, string name) {
 			MethodInfo m = FindMethod(mb.GetType(), name, 0);
 			if (m != null && Call(mb, m, null) is IEnumerator routine && !mb.isDestroyed) mb.StartCoroutine(routine);

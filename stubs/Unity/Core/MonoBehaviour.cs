@@ -7,7 +7,7 @@ namespace UnityEngine {
 
 		public Coroutine StartCoroutine(IEnumerator routine) {
 			if (!gameObject.activeInHierarchy) {
-				Debug.LogError("Coroutine couldn't be startCalled because the game object '" + name + "' is inactive!");
+				Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
 				return null;
 			}
 			return EngineState.StartCoroutine(this, routine);

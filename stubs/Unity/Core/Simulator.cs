@@ -8,7 +8,6 @@ namespace UnityEngine {
 	public static class Simulator {
 		public static string PersistentDataPath { get; set; } = DefaultDataPath;
 		public static bool WebCamAuthorized { get; set; } = true;
-		public static SystemLanguage SystemLanguage { get; set; } = SystemLanguage.English;
 		// Builds the objects of the scene with the given name (called by LoadScene and by the game's level loads).
 		public static Action<string> SceneBuilder { get; set; }
 		public static string CurrentScene { get; internal set; }
@@ -76,7 +75,6 @@ namespace UnityEngine {
 			CurrentScene = null;
 			QuitRequested = false;
 			WebCamAuthorized = true;
-			SystemLanguage = SystemLanguage.English;
 		}
 	}
 }

@@ -1,11 +1,10 @@
 // Stand-in for Unity's UnityEngine.Transform and RectTransform: parent/children, local values, world position = parent's + local (no rotation or scale maths).
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine {
-	public enum Space { World = 0, Self = 1 }
+	public enum Space { Self = 1 }
 
-	public class Transform : Component, IEnumerable {
+	public class Transform : Component {
 		internal Transform parentT;
 		internal readonly List<Transform> children = new List<Transform>();
 
@@ -28,7 +27,6 @@ namespace UnityEngine {
 		public Transform parent { get { return parentT; } set { SetParent(value); } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		internal Transform Root { get { Transform t = this; while ((object)t.parentT != null) t = t.parentT; return t; } }
 
@@ -78,7 +76,6 @@ namespace UnityEngine {
 		public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
 		public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
 		public Vector2 anchoredPosition { get; set; }
-		public Vector2 offsetMin { get; set; } = new Vector2(-50, -50);
 		public Vector2 offsetMax { get; set; } = new Vector2(50, 50);
 		public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
 
@@ -86,7 +83,7 @@ namespace UnityEngine {
 			base.CopyFrom(other);
 			if (other is RectTransform r) {
 				anchorMin = r.anchorMin; anchorMax = r.anchorMax; anchoredPosition = r.anchoredPosition;
-				offsetMin = r.offsetMin; offsetMax = r.offsetMax; sizeDelta = r.sizeDelta;
+				offsetMax = r.offsetMax; sizeDelta = r.sizeDelta;
 			}
 		}
 	}

@@ -11,13 +11,11 @@ namespace UnityEngine {
 
 	public class Texture2D : Texture {
 		public Texture2D() { }
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 	}
 
 	public class Cubemap : Texture { }
 
 	public class TextAsset : Object {
-		public TextAsset() : this("") { }
 		public TextAsset(string text) { this.text = text; }
 
 		public string text { get; }

@@ -9,9 +9,7 @@ namespace UnityEngine {
 	public sealed class SerializeField : Attribute { }
 
 	public class TooltipAttribute : PropertyAttribute {
-		public readonly string tooltip;
-
-		public TooltipAttribute(string tooltip) { this.tooltip = tooltip; }
+		public TooltipAttribute(string tooltip) { }
 	}
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]

@@ -13,7 +13,6 @@ namespace UnityEngine {
 		private float alpha = 1;
 
 		public void SetAlpha(float alpha) => this.alpha = alpha;
-		public float GetAlpha() => alpha;
 	}
 
 	public class Collider : Component {
