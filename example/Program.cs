@@ -137,6 +137,8 @@ public static class Program
 		Set(photo, "sprite", Resources.Load<Sprite>("Sprites/Minigames/Photo"));
 
 		Add<MinigameTableAudioObject>(Prefab(StationType.STATION_3), "TopView", "Radio").SoundClipPath = "Rhein";
+		// Blank as all sounds here, but as long as a recording, so that it can be stopped.
+		Resources.Load<AudioClip>("Sounds/Rhein").length = 30;
 
 		GameObject bienenhotel = Prefab(StationType.STATION_4);
 		BeehouseUITest beehouse = Add<BeehouseUITest>(bienenhotel, "DetailView", "Beehouse");

@@ -6,6 +6,7 @@ using Braravex.SN.ProgressTracking;
 using Braravex.SN.Stations;
 using Braravex.SN.Stations.Minigames;
 using Braravex.SN.UI;
+using Braravex.Unity.Engine.Audio;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -64,18 +65,24 @@ public class MinigameTests
 	{
 		Start();
 		Enter(StationType.STATION_3);
-		GameObject radio = Program.FindActive("Radio");
+		SoundClip river = new SoundClip("Rhein");
 		Assert.Null(Program.FindActive("PnlSoundControl"));
 
-		// A blank clip lasts no time: each sound is stopped in the frame it started in.
-		Simulator.Click(radio);
+		TestGame.Click("Radio");
+		Program.Wait(1);
+		Assert.True(AudioController.isPlaying(river));
 		Assert.NotNull(Program.FindActive("PnlSoundControl"));
-		Simulator.Click(radio);
+		TestGame.Click("Radio");
+		Assert.False(AudioController.isPlaying(river));
 		Assert.Null(Program.FindActive("PnlSoundControl"));
 
-		Simulator.Click(radio);
-		Simulator.Click(Program.FindActive("BtnStop"));
+		TestGame.Click("Radio");
+		Program.Wait(1);
+		TestGame.Click("BtnStop");
+		Assert.False(AudioController.isPlaying(river));
 		Assert.Null(Program.FindActive("PnlSoundControl"));
+		TestGame.Click("Radio");
+		Assert.True(AudioController.isPlaying(river));
 	}
 
 	[Fact]
@@ -181,7 +188,7 @@ public class MinigameTests
 		Enter(StationType.STATION_6);
 
 		Simulator.Click(Program.FindActive("Bee"));
-		Assert.Contains(UnityEngine.Object.FindObjectsOfType<AudioSource>(), source => source.isPlaying && source.clip.name == "Buzz");
+		Assert.True(AudioController.isPlaying(new SoundClip("Buzz")));
 
 		TestGame.Click("Board");
 		Transform picture = Program.FindActive("Meadow").transform;

@@ -221,8 +221,8 @@ namespace UnityEngine {
 
 		internal static void Reset() {
 			foreach (GameObject go in roots.ToArray()) go.DestroyHierarchy();
-			foreach (GameObject prefab in Resources.prefabs.Values) prefab.DestroyHierarchy();
-			Resources.prefabs.Clear();
+			foreach (Object asset in Resources.assets.Values) if (asset is GameObject prefab) prefab.DestroyHierarchy();
+			Resources.assets.Clear();
 			roots.Clear(); behaviours.Clear(); coroutines.Clear(); timers.Clear(); loads.Clear(); sceneNames.Clear();
 			now = 0;
 			inStep = endOfFrame = false;

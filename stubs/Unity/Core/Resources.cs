@@ -1,20 +1,20 @@
-// Stand-in for Unity's UnityEngine.Resources: placeholder prefabs, blank art, text assets read from the build output's Resources folder.
+// Stand-in for Unity's UnityEngine.Resources: placeholder prefabs, blank art, text assets read from the build output's Resources folder;
+// like Unity, it hands out one prefab or art object a path until that is unloaded.
 using System;
 using System.Collections.Generic;
 using System.IO;
 
 namespace UnityEngine {
 	public static class Resources {
-		internal static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
+		internal static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
 
 		public static T Load<T>(string path) where T : Object {
 			string last = path.Substring(path.LastIndexOf('/') + 1);
-			if (typeof(T) == typeof(GameObject)) {
-				if (!prefabs.TryGetValue(path, out GameObject prefab) || prefab == null) prefabs[path] = prefab = new GameObject(last, false, true);
-				return (T)(Object)prefab;
-			}
 			if (typeof(T) == typeof(TextAsset)) return (T)(Object)LoadText(path, last);
-			return (T)Blank(typeof(T), last);
+			string key = typeof(T).Name + ":" + path;
+			if (!assets.TryGetValue(key, out Object asset) || asset == null)
+				assets[key] = asset = typeof(T) == typeof(GameObject) ? new GameObject(last, false, true) : Blank(typeof(T), last);
+			return (T)asset;
 		}
 
 		public static T[] LoadAll<T>(string path) where T : Object {
@@ -24,7 +24,10 @@ namespace UnityEngine {
 			return assets;
 		}
 
-		public static void UnloadAsset(Object assetToUnload) { }
+		public static void UnloadAsset(Object assetToUnload) {
+			foreach (KeyValuePair<string, Object> entry in new List<KeyValuePair<string, Object>>(assets))
+				if (entry.Value == assetToUnload) assets.Remove(entry.Key);
+		}
 
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { progress = 1f, isDone = true }; }
 
