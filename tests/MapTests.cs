@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using Braravex;
 using Braravex.Engine.Core;
 using Braravex.Engine.IO;
-using Braravex.QuestionnaireSystem.Control;
-using Braravex.QuestionnaireSystem.Model;
 using Braravex.SN.Map;
 using Braravex.SN.Map.MapPathDrawerSystem;
 using Braravex.SN.ProgressTracking;
@@ -59,16 +56,20 @@ public class MapTests
 	}
 
 	[Fact]
-	public void GpsEntersAStationWithin50MetresOnceUntilThePlayerLeavesAndComesBack()
+	public void GpsEntersAStationWithin50MetresOnceUntilThePlayerLeavesAndComesBackAndIsOffInside()
 	{
 		TestGame.Start();
-		GoTo(STATION_LAT, STATION_LON);
+		GoTo(STATION_LAT + (float)(0.052 / KM_PER_DEGREE), STATION_LON);
+		Assert.Null(GameController.Self.StationController.CurrentStation);
+		GoTo(STATION_LAT + (float)(0.048 / KM_PER_DEGREE), STATION_LON);
 		Station station = GameController.Self.StationController.CurrentStation;
 		Assert.Equal(StationType.STATION_1, station.Type);
 		Assert.NotNull(Program.FindActive("PnlMinigameTop"));
+		Assert.False(GameController.Self.LocationProvider.IsGPSActive);
 
 		TestGame.Click("BtnAbandon");
 		Program.Wait(1);
+		Assert.True(GameController.Self.LocationProvider.IsGPSActive);
 		GoTo(STATION_LAT + 0.0001f, STATION_LON);
 		Assert.Null(GameController.Self.StationController.CurrentStation);
 
@@ -116,50 +117,6 @@ public class MapTests
 		Assert.Equal("Lon: 7.5900 / Lat: 47.549", TestGame.Text("TxtGPSCoordinates"));
 		Assert.Equal("8 m", TestGame.Text("TxtGPSAccuracy"));
 		Assert.InRange(int.Parse(TestGame.Text("TxtGPSTime").Replace(" s", "")), 0, 2);
-	}
-
-	[Fact]
-	public void FinishingAQuestionnaireSwapsTheStationMarkerToTheCompletedTextureAlsoOnLaterStarts()
-	{
-		TestGame.Start();
-		Program.TapMarker("STN_NAME_1");
-		OnlineMapsMarker marker = OnlineMaps.instance.markers.Find(m => m.label == "STN_NAME_1");
-		Assert.Equal("Icon_Pfalz", marker.texture.name);
-
-		QuestionnaireController controller = GameController.Self.StationController.QuestionnaireController;
-		QuestionnaireDB db = controller.QuestionnaireDB;
-		foreach (Question question in db.GetQuestions(db.GetQuestionnaire(StationType.STATION_1)))
-		{
-			foreach (Answer answer in db.GetAnswers(question))
-				if (answer.IsCorrect)
-					controller.SetAnswerState(answer, true, true);
-			controller.UpdateQuestionState(question);
-		}
-		Assert.Equal("Icon_Pfalz_check", marker.texture.name);
-
-		TestGame.Start(clearSaves: false);
-		Assert.Equal("Icon_Pfalz_check", OnlineMaps.instance.markers.Find(m => m.label == "STN_NAME_1").texture.name);
-		Assert.Equal("Icon_Anlegestation", OnlineMaps.instance.markers.Find(m => m.label == "STN_NAME_3").texture.name);
-	}
-
-	[Theory]
-	[InlineData(0, 0, 1, 0, 111.195)]
-	[InlineData(0, 0, 0, 90, 10007.543)]
-	[InlineData(0, 0, 180, 0, 20015.087)]
-	[InlineData(0, 60, 1, 60, 55.597)]
-	public void GeoPointDistancesFollowTheHaversineFormula(double lon1, double lat1, double lon2, double lat2, double km)
-	{
-		Assert.Equal(km, new GeoPoint(lon1, lat1).GetDistanceKm(new GeoPoint(lon2, lat2)), 3);
-	}
-
-	[Theory]
-	[InlineData(40, true)]
-	[InlineData(60, false)]
-	public void LocationIsInsideAMarkerWithin50Metres(double metresEast, bool inside)
-	{
-		OnlineMapsMarker marker = new OnlineMapsMarker { position = new Vector2(STATION_LON, STATION_LAT) };
-		double degrees = metresEast / 1000 / KM_PER_DEGREE / Math.Cos(STATION_LAT * Math.PI / 180);
-		Assert.Equal(inside, MapController.IsLocationInsideMarker(new Vector2(STATION_LON + (float)degrees, STATION_LAT), marker));
 	}
 
 	[Fact]

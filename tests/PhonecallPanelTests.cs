@@ -88,14 +88,10 @@ public class PhonecallPanelTests
 		Assert.Equal(Phonecall.State.Idle, PhonecallLibrary.NO_GPS.CurrentState);
 	}
 
-	[Theory]
-	[InlineData(true)]
-	[InlineData(false)]
-	public void WelcomeBackCallResetsProgressOnlyWhenConfirmed(bool confirm)
+	[Fact]
+	public void DecliningTheResetInTheWelcomeBackCallKeepsTheSaves()
 	{
 		TestGame.Start();
-		TestGame.Start(clearSaves: false);
-		// A second resumed game in the same process, as after the ending scene.
 		TestGame.Start(clearSaves: false);
 		string saved = Path.Combine(TestGame.DataPath, "Data", "Saved.sav");
 		File.WriteAllText(saved, "");
@@ -105,17 +101,11 @@ public class PhonecallPanelTests
 		Assert.Equal("DLG_WELCOME_BACK_MSG_4", TestGame.Text("TxtBody"));
 		Assert.Equal("YES", TestGame.Text("BtnAnswer2"));
 
-		ClickAndRead(confirm ? "BtnAnswer2" : "BtnAnswer1");
+		ClickAndRead("BtnAnswer1");
 
-		Assert.Equal(!confirm, File.Exists(saved));
-		Assert.Equal(confirm, Shown("PnlEntry"));
-		if (confirm)
-		{
-			ClickAndRead("BtnEntry");
-			Assert.Equal("DLG_INTRO_MSG_1", TestGame.Text("TxtBody"));
-		}
-		else
-			Assert.Equal("DLG_WELCOME_BACK_MSG_2", TestGame.Text("TxtBody"));
+		Assert.True(File.Exists(saved));
+		Assert.False(Shown("PnlEntry"));
+		Assert.Equal("DLG_WELCOME_BACK_MSG_2", TestGame.Text("TxtBody"));
 		TestGame.Start(clearSaves: false);
 		Program.Wait(1);
 		Assert.Equal("DLG_WELCOME_BACK_MSG_1", TestGame.Text("TxtBody"));

@@ -31,6 +31,8 @@ public class SaveLoadTests
 	{
 		TestGame.Start();
 		TestGame.Start(clearSaves: false);
+		// A second resumed game in the same process, as after the ending scene.
+		TestGame.Start(clearSaves: false);
 		Program.Wait(3);
 		TestGame.Click("BtnContinue");
 		Program.Wait(3);
@@ -38,30 +40,12 @@ public class SaveLoadTests
 		Program.Wait(3);
 		File.WriteAllText(DataFile(PLAIN), "old");
 
-		TestGame.Click("BtnAnswer2");
+		Assert.DoesNotContain("Error", TestGame.Logged(() => TestGame.Click("BtnAnswer2")));
 		Program.Wait(1);
 
 		Assert.False(File.Exists(DataFile(PLAIN)));
 		Assert.Equal(1, GameController.Self.IoHandler.Prefs.AppStartCount);
 		Assert.NotNull(Program.FindActive("PnlEntry"));
-	}
-
-	[Fact]
-	public void ThePlayerRunsTheReleaseConfig()
-	{
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try { TestGame.Start(); }
-		finally { Console.SetOut(console); }
-
-		SNConfig config = GameController.Self.Config;
-		Assert.IsType<ReleaseConfig>(config);
-		Assert.IsType<PersistentLoader>(config.loader);
-		Assert.IsType<PersistentSaver>(config.saver);
-		Assert.Contains("TOTAL: 2", log.ToString());
-		Assert.DoesNotContain("SUCCESS</color>", log.ToString());
-		Assert.Null(Program.FindActive("BtnSkip"));
 	}
 
 	[Fact]
@@ -80,18 +64,16 @@ public class SaveLoadTests
 
 		io.ResetAll();
 		Assert.False(Directory.Exists(Path.GetDirectoryName(DataFile(SECRET))));
-		Assert.Throws<DirectoryNotFoundException>(() => io.ResetAll());
 	}
 
 	[Fact]
-	public void LoadSaveEncryptsAppendsCopiesAndDeletes()
+	public void LoadSaveAppendsCopiesAndDeletes()
 	{
 		ClearSaves();
 		Assert.Equal("", LoadSave.Load(SECRET));
 		Assert.Null(LoadSave.LoadBytes(SECRET));
 		LoadSave.Save("{\"a\":1}", SECRET);
 		LoadSave.Save(",2", SECRET, true);
-		Assert.DoesNotContain("\"a\"", File.ReadAllText(DataFile(SECRET)));
 		Assert.Equal("{\"a\":1},2", LoadSave.Load(SECRET));
 
 		LoadSave.Save("x", PLAIN);

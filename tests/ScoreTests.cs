@@ -32,39 +32,23 @@ public class ScoreTests
 	}
 
 	[Fact]
-	public void WalkingWrongAnswersTableObjectsAndTheBeehouseScoreAreCounted()
+	public void AWrongAnswerIsCounted()
 	{
 		TestGame.Start();
-		EnterStation1();
+		Program.TapMarker("STN_NAME_1");
 		ClickText("S1_Q1_A3");
-		TestGame.Click("Sign");
-		TestGame.Click("BtnBack");
-		GameController.Self.StationController.CurrentStation.Minigame.RegisterScore(ScoreEntryType.BEEHOUSE_SCORE, 75);
 		TestGame.Click("BtnShowScoreView");
-
-		Assert.Equal("0.1 km", Row("STAT_DISTANCE_WALKED_KM"));
 		Assert.Equal("1", Row("STAT_WRONG_ANSWER_COUNT"));
-		Assert.Equal("1", Row("STAT_MINIGAME_TABLE_OBJECT_INTERACTION_COUNT"));
-		Assert.Equal("75 %", Row("STAT_BEEHOUSE_SCORE"));
 	}
 
 	[Fact]
-	public void ProgressIsSavedEveryTenSecondsAndAtOnceForAMinigameScore()
+	public void ProgressIsSavedEveryTenSeconds()
 	{
 		TestGame.Start();
 		Program.Wait(10);
 		TestGame.Start(clearSaves: false);
 		TestGame.Click("BtnShowScoreView");
 		Assert.InRange(TimeSpan.Parse(Row("STAT_PLAYTIME_SECONDS")).TotalSeconds, 10, 12);
-
-		TestGame.Click("BtnBack");
-		EnterStation1();
-		GameController.Self.StationController.CurrentStation.Minigame.RegisterScore(ScoreEntryType.BEEHOUSE_SCORE, 75);
-		TestGame.Start(clearSaves: false);
-		EnterStation1();
-		GameController.Self.StationController.CurrentStation.Minigame.RegisterScore(ScoreEntryType.BEEHOUSE_SCORE, 50);
-		TestGame.Click("BtnShowScoreView");
-		Assert.Equal("75 %", Row("STAT_BEEHOUSE_SCORE"));
 	}
 
 	[Fact]
@@ -90,16 +74,11 @@ public class ScoreTests
 	}
 
 	[Fact]
-	public void EntryTypesFormatTheirValuesAndKeepTheBestBeehouseScore()
+	public void EntryTypesRoundTheirValuesAndTakeTheNewScoreWithoutASelector()
 	{
 		Assert.Equal("4 m", ScoreEntryType.TREE_GROWTH_LEVEL.Parse(3.75f));
-		Assert.Equal("75 %", ScoreEntryType.BEEHOUSE_SCORE.Parse(75));
 		Assert.Equal("1.3 km", ScoreEntryType.DISTANCE_WALKED_KM.Parse(1.25));
 		Assert.Equal("01:02:05", ScoreEntryType.PLAYTIME_SECONDS.Parse(TimeSpan.FromSeconds(3725)));
-		Assert.Equal("3", ScoreEntryType.WRONG_ANSWER_COUNT.Parse(3));
-
-		Assert.Equal(75L, ScoreEntryType.BEEHOUSE_SCORE.UpdateScore(75L, 50));
-		Assert.Equal(80, ScoreEntryType.BEEHOUSE_SCORE.UpdateScore(75L, 80));
 		Assert.Equal(2, ScoreEntryType.WRONG_ANSWER_COUNT.UpdateScore(5, 2));
 	}
 

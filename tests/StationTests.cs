@@ -12,7 +12,7 @@ using Xunit;
 public class StationTests
 {
 	[Fact]
-	public void EnteringAStationFirstPlaysItsIntroAndShowsItsQuestionnaire()
+	public void EnteringAStationFirstPlaysItsIntroOnceAndShowsItsQuestionnaire()
 	{
 		Begin();
 		Program.TapMarker("STN_NAME_7");
@@ -27,6 +27,11 @@ public class StationTests
 			"TxtAnswer: S5_Q1_A1_C", "TxtAnswer: S5_Q1_A3", "PnlTrivia(Clone): S5_Q1_DYK1" })
 			Assert.Contains(entry, screen);
 		Assert.NotNull(Program.FindActive("PnlShowImprintButton(Clone)"));
+
+		EndCalls();
+		TestGame.Click("BtnAbandon");
+		Program.Wait(2);
+		Assert.DoesNotContain("S5_INTRO_DIALOGUE", TestGame.Logged(() => { Program.TapMarker("STN_NAME_7"); EndCalls(); }));
 	}
 
 	[Fact]
@@ -250,11 +255,12 @@ public class StationTests
 		EndCalls();
 	}
 
-	/// <summary>Reads every call that is showing or queued to its end.</summary>
+	/// <summary>Reads every call that is showing or queued to its end, failing when one does not end.</summary>
 	private static void EndCalls()
 	{
-		for (int idle = 0; idle < 4; Program.Wait(0.5f))
+		for (int idle = 0, rounds = 0; idle < 4; Program.Wait(0.5f))
 		{
+			Assert.True(++rounds < 200, "a call does not end");
 			idle++;
 			foreach (string name in new[] { "BtnSkipAnimation", "BtnContinue", "BtnAnswer2", "BtnEnd" })
 				if (Simulator.Click(Program.FindActive(name)))
@@ -262,7 +268,6 @@ public class StationTests
 		}
 	}
 
-	/// <summary>The texts of the calls read through until no call is left.</summary>
 	/// <summary>Enters station 8 by its marker and ticks its two right answers, ending the calls.</summary>
 	private static void SolveStation8()
 	{
@@ -273,6 +278,7 @@ public class StationTests
 		EndCalls();
 	}
 
+	/// <summary>The texts of the calls read through until no call is left.</summary>
 	private static string Calls()
 	{
 		return TestGame.Logged(EndCalls);

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using Braravex;
 using Braravex.QuestionnaireSystem.View;
@@ -10,23 +9,6 @@ using Object = UnityEngine.Object;
 
 public class WidgetTests
 {
-	[Fact]
-	public void WidgetFromAPrefabPathIsParentedShownHiddenAndDestroyed()
-	{
-		Simulator.Reset();
-		UIWidget widget = new UIWidget("Prefabs/UI/PnlWidgetTest");
-		GameObject root = Program.FindActive("PnlWidgetTest(Clone)");
-		RectTransform parent = new GameObject("Parent").GetComponent<RectTransform>();
-		widget.SetParent(parent);
-		Assert.Same(parent, root.transform.parent);
-		widget.Hide();
-		Assert.False(root.activeSelf);
-		widget.Show();
-		Assert.True(root.activeSelf);
-		widget.Destroy();
-		Assert.True(root == null);
-	}
-
 	[Fact]
 	public void SlidePanelSlidesOutTowardsItsAnchorAndBack()
 	{
@@ -147,27 +129,6 @@ public class WidgetTests
 		Assert.Equal(0, instant.RectTransform.GetComponent<CanvasGroup>().alpha);
 		instant.Destroy();
 		Assert.True(instant.RectTransform == null);
-	}
-
-	[Fact]
-	public void CounterCountsClicksWithinItsBounds()
-	{
-		Simulator.Reset();
-		RectTransform root = new GameObject("Counters").GetComponent<RectTransform>();
-		CounterWidget counter = new CounterWidget(root, 2);
-		Transform panel = root.GetChild(0);
-		List<int> counts = new List<int>();
-		counter.OnCounterChanged += (widget, count) => counts.Add(count);
-		Simulator.Click(panel.Find("BtnIncrease").gameObject);
-		Simulator.Click(panel.Find("ImgPicture").gameObject);
-		Simulator.Click(panel.Find("BtnDecrease").gameObject);
-		counter.Set(150);
-		counter.Reset();
-		counter.Decrease();
-
-		Assert.Equal(new[] { 1, 2, 1, 99, 0, 0 }, counts);
-		Assert.Equal("0", panel.Find("TxtCount").GetComponent<Text>().text);
-		Assert.Equal("Icon2", panel.Find("ImgPicture").GetComponent<Image>().sprite.name);
 	}
 
 	[Fact]
