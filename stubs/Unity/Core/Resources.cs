@@ -19,9 +19,9 @@ namespace UnityEngine {
 
 		public static T[] LoadAll<T>(string path) where T : Object {
 			string last = path.Substring(path.LastIndexOf('/') + 1);
-			var assets = new T[Blank(typeof(T), last) == null ? 0 : 10];
-			for (int i = 0; i < assets.Length; i++) assets[i] = (T)Blank(typeof(T), last + "_" + i);
-			return assets;
+			var loaded = new T[Blank(typeof(T), last) == null ? 0 : 10];
+			for (int i = 0; i < loaded.Length; i++) loaded[i] = (T)Blank(typeof(T), last + "_" + i);
+			return loaded;
 		}
 
 		public static void UnloadAsset(Object assetToUnload) {
