@@ -61,7 +61,7 @@ public class MinigameTests
 	}
 
 	[Fact]
-	public void AudioObjectPlaysAndStopsItsSoundAndTheStopButtonStopsAStoppableOne()
+	public void AudioObjectPlaysAndStopsItsSoundTheStopButtonStopsAStoppableOneAndTheEndHidesThePanel()
 	{
 		Start();
 		Enter(StationType.STATION_3);
@@ -72,6 +72,12 @@ public class MinigameTests
 		Program.Wait(1);
 		Assert.True(AudioController.isPlaying(river));
 		Assert.NotNull(Program.FindActive("PnlSoundControl"));
+		// It runs out by itself (30 s): the panel goes, and the next tap plays it again.
+		Program.Wait(30);
+		Assert.False(AudioController.isPlaying(river));
+		Assert.Null(Program.FindActive("PnlSoundControl"));
+		TestGame.Click("Radio");
+		Assert.True(AudioController.isPlaying(river));
 		TestGame.Click("Radio");
 		Assert.False(AudioController.isPlaying(river));
 		Assert.Null(Program.FindActive("PnlSoundControl"));

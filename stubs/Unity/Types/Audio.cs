@@ -1,4 +1,5 @@
-// Stand-in for Unity's AudioClip, AudioBehaviour and AudioSource: sound plays nothing; a source counts as playing for the clip's length of game time.
+// Stand-in for Unity's AudioClip, AudioBehaviour and AudioSource: sound plays nothing. As in Unity, a source starts its clip with the frame after Play
+// (the stand-in's frames keep their length) and counts as playing from Play until the clip's length of game time has run from that start.
 namespace UnityEngine {
 	public class AudioClip : Object {
 		public float length { get; set; }
@@ -8,6 +9,7 @@ namespace UnityEngine {
 
 	public class AudioSource : AudioBehaviour {
 		private bool playing;
+		private int startFrame;
 		private float startTime;
 
 		public AudioClip clip { get; set; }
@@ -20,14 +22,14 @@ namespace UnityEngine {
 		public bool isPlaying {
 			get {
 				if (!playing) return false;
-				float elapsed = Time.time - startTime;
-				return loop || elapsed <= 0 || elapsed < (clip != null ? clip.length : 0);
+				return loop || Time.frameCount <= startFrame || Time.time - startTime < (clip != null ? clip.length : 0);
 			}
 		}
 
 		public void Play() {
 			playing = true;
-			startTime = Time.time;
+			startFrame = Time.frameCount;
+			startTime = Time.time + Time.deltaTime;
 		}
 
 		public void Stop() => playing = false;
