@@ -394,7 +394,7 @@ public class BeehouseUITest : MinigameDetailObject
         int score = Mathf.RoundToInt(currentPoints * 100);
         this.Minigame.RegisterScore( ScoreEntryType.BEEHOUSE_SCORE, score );
 
-        StartCoroutine(StartDialogueDelayedCo());
+        StartCoroutine(StartDialogueDelayedCo(correctAnswerCount));
     }
 
     /// <summary>
@@ -595,12 +595,12 @@ public class BeehouseUITest : MinigameDetailObject
 
     /// <summary>
     /// Waits 1.5 seconds of scaled time so the last animation can play, then starts the call
-    /// matching the final count.
+    /// matching the final count, taken at completion so that a try-again meanwhile does not change it.
     /// </summary>
-    private IEnumerator StartDialogueDelayedCo()
+    private IEnumerator StartDialogueDelayedCo(int finalCorrectAnswerCount)
     {
         yield return new WaitForSeconds(1.5f);
-        Phonecall phonecall = phonecallMap[correctAnswerCount];
+        Phonecall phonecall = phonecallMap[finalCorrectAnswerCount];
         GameController.Self.StartPhonecall(phonecall);
         Debug.Log("waiting dialogue");
     }

@@ -119,6 +119,13 @@ public class MinigameTests
 		Assert.Null(Program.FindActive("BtnTryAgain"));
 		Assert.Null(Program.FindActive("show_milk"));
 		Assert.Equal(new[] { 0.625f }, Pick("BtnLeft"));
+
+		// Trying again before the closing call rings keeps the finished game's call.
+		HangUp();
+		Pick("BtnRight", "BtnLeft", "BtnLeft");
+		TestGame.Click("BtnTryAgain");
+		Program.Wait(1);
+		Assert.Equal("BEEHOUSE_DIALOGUE_GOOD_TEXT_1", calls[calls.Count - 1]);
 	}
 
 	[Fact]
