@@ -137,6 +137,10 @@ public class BeehouseUITest : MinigameDetailObject
     private Dictionary<int, Phonecall> phonecallMap;
 
     private Slider slider;
+    /// <summary>
+    /// The running slider animation, which Reset stops so that it cannot overwrite the reset value.
+    /// </summary>
+    private Coroutine sliderAnimation;
     private Button btnTryAgain;
     private Button btnLeft;
     private Button btnRight;
@@ -313,6 +317,7 @@ public class BeehouseUITest : MinigameDetailObject
         correctAnswerCount = 0;
         this.Level = 1;
         this.currentPoints = POINTS_START;
+        if (this.sliderAnimation != null) StopCoroutine(this.sliderAnimation);
         this.slider.value = currentPoints;
 
         foreach (Image image in this.show_images ) {
@@ -559,7 +564,8 @@ public class BeehouseUITest : MinigameDetailObject
             hideObject.SetActive(false);
         }
 
-        yield return StartCoroutine(SliderLerpCo(slider, startValue, targetValue, duration));
+        sliderAnimation = StartCoroutine(SliderLerpCo(slider, startValue, targetValue, duration));
+        yield return sliderAnimation;
 
         // After the last round the buttons stay hidden, leaving the try-again button that the
         // round-4 branch showed.
