@@ -63,6 +63,9 @@ public class BioDiversityCalculatorView : PrimaryView {
 
   public override void UpdateView() {
     base.UpdateView();
+    if (!this.isEnabled) {
+      return;
+    }
 
     // Rotate Image
     if (this.webCamTexture.videoRotationAngle > 90 && this.webCamTexture.videoRotationAngle < 270) {

@@ -85,6 +85,9 @@ public class CameraStreamView : PrimaryView {
 
   public override void UpdateView() {
     base.UpdateView();
+    if (!this.isEnabled) {
+      return;
+    }
 
     // Rotate Image
     if (this.webCamTexture.videoRotationAngle > 90 && this.webCamTexture.videoRotationAngle < 270) {
