@@ -19,7 +19,7 @@ public class Ticker
 	public Ticker( float intervalSeconds, bool startImmediately)
 	{
 		this.intervalSeconds = intervalSeconds;
-		MonoBehaviour slave = new GameObject("TickerSlave").AddComponent<MonoBehaviour>();
+		MonoBehaviour slave = new GameObject("TickerSlave").AddComponent<SlaveMB>();
 		slave.StartCoroutine( ExecuteTickLoopCo() );
 
 		if (startImmediately)

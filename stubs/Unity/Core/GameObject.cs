@@ -50,6 +50,11 @@ namespace UnityEngine {
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
 		internal Component AddComponent(Type type) {
+			// Unity refuses the base class itself and gives null.
+			if (type == typeof(MonoBehaviour)) {
+				Debug.LogError("AddComponent with MonoBehaviour is not allowed. Create a class that derives from MonoBehaviour and add it instead.");
+				return null;
+			}
 			foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
 				if (rc.m_Type0 != null && Get(rc.m_Type0) == null) AddComponent(rc.m_Type0);
 			var c = (Component)Activator.CreateInstance(type, true);
