@@ -104,6 +104,7 @@ public class DataService {
 			while(!www.isDone){
 				yield return null;
 			}
+			if (!string.IsNullOrEmpty(www.error)) throw new IOException(www.error);
 			bytes = www.bytes;
 		}
 

@@ -1,4 +1,4 @@
-// Stand-in for Unity's WebCamDevice, WebCamTexture and WWW: one webcam "Camera" giving a blank texture; WWW reads local files at once.
+// Stand-in for Unity's WebCamDevice, WebCamTexture and WWW: one webcam "Camera" giving a blank texture; WWW reads local files at once and names a missing one in error.
 using System;
 using System.IO;
 
@@ -27,10 +27,13 @@ namespace UnityEngine {
 	public class WWW {
 		public WWW(string url) {
 			string path = url.StartsWith("file://") ? new Uri(url).LocalPath : url;
-			bytes = File.Exists(path) ? File.ReadAllBytes(path) : new byte[0];
+			bool found = File.Exists(path);
+			bytes = found ? File.ReadAllBytes(path) : new byte[0];
+			error = found ? null : "Couldn't open file " + path;
 		}
 
 		public byte[] bytes { get; }
+		public string error { get; }
 		public bool isDone => true;
 	}
 }
