@@ -100,12 +100,13 @@ public class DataService {
 		// When the streaming assets path is a URL, as inside an Android package, File cannot read
 		// it, so WWW is polled once per frame until it is done.
 		if (androidPath.Contains("://")) {
-			WWW www = new WWW(androidPath);
-			while(!www.isDone){
-				yield return null;
+			using (WWW www = new WWW(androidPath)) {
+				while(!www.isDone){
+					yield return null;
+				}
+				if (!string.IsNullOrEmpty(www.error)) throw new IOException(www.error);
+				bytes = www.bytes;
 			}
-			if (!string.IsNullOrEmpty(www.error)) throw new IOException(www.error);
-			bytes = www.bytes;
 		}
 
         else bytes = File.ReadAllBytes(androidPath);

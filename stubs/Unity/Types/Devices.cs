@@ -24,7 +24,7 @@ namespace UnityEngine {
 		public void Stop() => isPlaying = false;
 	}
 
-	public class WWW {
+	public class WWW : IDisposable {
 		public WWW(string url) {
 			string path = url.StartsWith("file://") ? new Uri(url).LocalPath : url;
 			bool found = File.Exists(path);
@@ -35,5 +35,7 @@ namespace UnityEngine {
 		public byte[] bytes { get; }
 		public string error { get; }
 		public bool isDone => true;
+
+		public void Dispose() { }
 	}
 }
