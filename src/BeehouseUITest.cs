@@ -137,6 +137,10 @@ public class BeehouseUITest : MinigameDetailObject
     private Dictionary<int, Phonecall> phonecallMap;
 
     private Slider slider;
+    /// <summary>
+    /// The running slider animation, which Reset stops so that it cannot overwrite the reset value.
+    /// </summary>
+    private Coroutine sliderAnimation;
     private Button btnTryAgain;
     private Button btnLeft;
     private Button btnRight;
@@ -313,6 +317,7 @@ public class BeehouseUITest : MinigameDetailObject
         correctAnswerCount = 0;
         this.Level = 1;
         this.currentPoints = POINTS_START;
+        if (this.sliderAnimation != null) StopCoroutine(this.sliderAnimation);
         this.slider.value = currentPoints;
 
         foreach (Image image in this.show_images ) {
@@ -394,7 +399,7 @@ public class BeehouseUITest : MinigameDetailObject
         int score = Mathf.RoundToInt(currentPoints * 100);
         this.Minigame.RegisterScore( ScoreEntryType.BEEHOUSE_SCORE, score );
 
-        StartCoroutine(StartDialogueDelayedCo());
+        StartCoroutine(StartDialogueDelayedCo(correctAnswerCount));
     }
 
     /// <summary>
@@ -559,7 +564,8 @@ public class BeehouseUITest : MinigameDetailObject
             hideObject.SetActive(false);
         }
 
-        yield return StartCoroutine(SliderLerpCo(slider, startValue, targetValue, duration));
+        sliderAnimation = StartCoroutine(SliderLerpCo(slider, startValue, targetValue, duration));
+        yield return sliderAnimation;
 
         // After the last round the buttons stay hidden, leaving the try-again button that the
         // round-4 branch showed.
@@ -595,12 +601,12 @@ public class BeehouseUITest : MinigameDetailObject
 
     /// <summary>
     /// Waits 1.5 seconds of scaled time so the last animation can play, then starts the call
-    /// matching the final count.
+    /// matching the final count, taken at completion so that a try-again meanwhile does not change it.
     /// </summary>
-    private IEnumerator StartDialogueDelayedCo()
+    private IEnumerator StartDialogueDelayedCo(int finalCorrectAnswerCount)
     {
         yield return new WaitForSeconds(1.5f);
-        Phonecall phonecall = phonecallMap[correctAnswerCount];
+        Phonecall phonecall = phonecallMap[finalCorrectAnswerCount];
         GameController.Self.StartPhonecall(phonecall);
         Debug.Log("waiting dialogue");
     }
