@@ -29,6 +29,8 @@ public class StationTests
 		Assert.NotNull(Program.FindActive("PnlShowImprintButton(Clone)"));
 
 		EndCalls();
+		Assert.DoesNotContain("S5_INTRO_DIALOGUE", TestGame.Logged(() => Program.TapMarker("STN_NAME_7")));
+		Assert.Equal(Station.State.Nearby, GameController.Self.StationController.CurrentStation.GetCurrentState());
 		TestGame.Click("BtnAbandon");
 		Program.Wait(2);
 		Assert.DoesNotContain("S5_INTRO_DIALOGUE", TestGame.Logged(() => { Program.TapMarker("STN_NAME_7"); EndCalls(); }));

@@ -62,9 +62,9 @@ namespace Braravex.SN.Stations
 				{
     	            GameController.Self.ViewController.phonecallPanel.StartPhonecall(phonecall);
 				}
+
+				station.Fire (Station.Trigger.Enter);
 			}
-			
-			station.Fire (Station.Trigger.Enter);
 
            	GameController.Self.ViewController.mainView.OnEnterStation(station);
 
