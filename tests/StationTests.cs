@@ -232,7 +232,9 @@ public class StationTests
 		Db.SetAnswerState(Answer("S8_Q1_A3_C"), true);
 		Assert.False(Db.GetQuestionState(question));
 		Db.SetAnswerState(Answer("S8_Q1_A4_C"), true);
+		int correctAnswers = Db.CorrectAnswerCount;
 		Db.SetAnswerState(Answer("S8_Q1_A1"), true);
+		Assert.Equal(correctAnswers - 1, Db.CorrectAnswerCount);
 		Assert.False(Db.GetQuestionnaireState(questionnaire));
 		Db.SetAnswerState(Answer("S8_Q1_A1"), false);
 		Assert.True(Db.GetQuestionState(question) && Db.GetQuestionnaireState(questionnaire));

@@ -65,7 +65,7 @@ namespace Braravex.QuestionnaireSystem.Model {
         }
         public int CorrectAnswerCount {
             get {
-                return this.GetAnswerStates().Values.Count((bool state) => { return state == true; });
+                return this.GetAnswerStates().Count((KeyValuePair<Answer, bool> pair) => { return pair.Value == pair.Key.IsCorrect; });
             }
         }
         public int CorrectQuestionCount {
