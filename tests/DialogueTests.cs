@@ -31,6 +31,19 @@ public class DialogueTests
 	}
 
 	[Fact]
+	public void WaitingCallsTryAgainLeadsBackToItsFirstMessage()
+	{
+		Phonecall call = new Phonecall(new DialogueWaiting1());
+		call.Start();
+		call.GetNext();
+		Answer tryAgain = call.GetNext().Answers[1];
+		Assert.Equal("DLG_WAITING_ANS_TRY_AGAIN", tryAgain.GetText());
+
+		call.SelectAnswer(tryAgain);
+		Assert.Equal("DLG_WAITING_MSG_1", call.GetNext().Message);
+	}
+
+	[Fact]
 	public void ValidateReportsEveryMissingPartAndLeavesTheDialogueUnusable()
 	{
 		Dialogue dialogue = new Dialogue();

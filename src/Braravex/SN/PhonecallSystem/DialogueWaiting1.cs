@@ -15,6 +15,7 @@ namespace Braravex.SN.PhonecallSystem
                 .AddAnswer("TRY_AGAIN");
 
             CreateAnswer("QUIT", LocalizationKey.AVATAR_NAME, "MESSAGE_1", false);
+            CreateAnswer("TRY_AGAIN", LocalizationKey.DLG_WAITING_ANS_TRY_AGAIN, "MESSAGE_1", false);
 
             SetStartMessage("MESSAGE_1");
 
