@@ -89,6 +89,23 @@ public class PhonecallPanelTests
 	}
 
 	[Fact]
+	public void ACallSkippedAfterAnAnswerStartsAgainAtItsFirstMessage()
+	{
+		TestGame.Start();
+		TestGame.Start(clearSaves: false);
+		GameObject.Find("PhonecallPanel").transform.Find("BtnSkip").gameObject.SetActive(true);
+		Program.Wait(1);
+		ClickAndRead("BtnContinue");
+		ClickAndRead("BtnAnswer1");
+		Assert.Equal("DLG_WELCOME_BACK_MSG_4", TestGame.Text("TxtBody"));
+		ClickAndRead("BtnSkip");
+
+		GameController.Self.StartPhonecall(PhonecallLibrary.WELCOME_BACK);
+		Program.Wait(1);
+		Assert.Equal("DLG_WELCOME_BACK_MSG_1", TestGame.Text("TxtBody"));
+	}
+
+	[Fact]
 	public void DecliningTheResetInTheWelcomeBackCallKeepsTheSaves()
 	{
 		TestGame.Start();

@@ -39,7 +39,8 @@ namespace Braravex.SN.PhonecallSystem {
             stateMachine = new StateMachine<State, Trigger>(State.Idle);
             stateMachine.Configure(State.Idle)
                 .Permit(Trigger.Start, State.Printing)
-                .PermitReentry(Trigger.Cancel);
+                .PermitReentry(Trigger.Cancel)
+                .OnEntryFrom(Trigger.Cancel, OnReset);
             stateMachine.Configure(State.Printing)
                 .PermitReentry(Trigger.GetNextMessagePart)
                 .Permit(Trigger.GetLastMessagePart, State.WaitForAnswer)
