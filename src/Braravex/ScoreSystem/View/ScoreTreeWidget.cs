@@ -18,7 +18,7 @@ namespace Braravex.ScoreSystem.View
 
             this.treeSpritePathMap = new Dictionary<int, string>();
 
-            for (int i = 0; i < MAX_GROWTH_LEVEL; ++i)
+            for (int i = 0; i <= MAX_GROWTH_LEVEL; ++i)
             {
                 var path = PATH_SPRITE_BASE + i;
 
