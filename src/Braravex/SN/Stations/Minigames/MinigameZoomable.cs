@@ -82,7 +82,7 @@ namespace Braravex.SN.Stations.Minigames
 
 			var currentTime = Time.time;
 
-			if ((currentTime - lastTouchTime) < DOUBLE_TAP_MAX_INTERVAL)
+			if ((currentTime - lastTouchTime) < DOUBLE_TAP_MAX_INTERVAL && (eventData.position - lastTouchPosition).magnitude < DOUBLE_TAP_MAX_DISTANCE)
 			{
 				OnDoubleClick(eventData);
 
