@@ -39,7 +39,7 @@ namespace DialogueSystem {
         public void Validate() {
             bool hasNoErrors = true;
 
-            if(string.IsNullOrEmpty(currentMessageUid)) {
+            if(string.IsNullOrEmpty(currentMessageUid) || !messages.ContainsKey(currentMessageUid)) {
                 Debug.LogError("No Start Message defined!");
                 hasNoErrors = false;
             }
