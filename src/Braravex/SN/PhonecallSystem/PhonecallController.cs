@@ -22,20 +22,21 @@ namespace Braravex.SN.PhonecallSystem {
         }
         
         public void StartPhonecall(Phonecall phonecall) {
-            InitPhonecall(phonecall);
-            LoadNextMessage();
+            if (InitPhonecall(phonecall))
+                LoadNextMessage();
         }
 
-        private void InitPhonecall(Phonecall phonecall) {
+        private bool InitPhonecall(Phonecall phonecall) {
             if (currentPhonecall != null && currentPhonecall.CurrentState != Phonecall.State.Idle) {
                 Debug.LogError("Can't StartPhonecall, CurrentState:" + currentPhonecall.CurrentState);
-                return;
+                return false;
             }
 
             currentPhonecall = phonecall;
             currentPhonecall.Start();
 
             OnStartPhonecall?.Invoke(currentPhonecall);
+            return true;
         }
 
         public void SelectAnswer(Answer answer) {
