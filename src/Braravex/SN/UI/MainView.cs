@@ -88,6 +88,7 @@ namespace Braravex.SN.UI {
 
     private void StoppableSoundController_OnStoppableSoundPlay(SoundClip soundClip) {
       soundControlWidget.ShowAndSetSoundClip(soundClip);
+      soundClip.OnClipCompleted -= SoundClip_OnClipCompleted;
       soundClip.OnClipCompleted += SoundClip_OnClipCompleted;
     }
 
