@@ -14,7 +14,9 @@ namespace Braravex.SN.PhonecallSystem
                 .AddAnswer("QUIT")
                 .AddAnswer("TRY_AGAIN");
 
-            CreateAnswer("QUIT", LocalizationKey.AVATAR_NAME, "MESSAGE_1", false);
+            CreateMessage("DUMMY", null);
+
+            CreateAnswer("QUIT", LocalizationKey.DLG_WAITING_ANS_QUIT, "DUMMY", false);
             CreateAnswer("TRY_AGAIN", LocalizationKey.DLG_WAITING_ANS_TRY_AGAIN, "MESSAGE_1", false);
 
             SetStartMessage("MESSAGE_1");

@@ -73,6 +73,7 @@ namespace Braravex.Unity.Engine.Localization {
 		public static readonly LocalizationKey DLG_WELCOME_BACK_MSG_4 = "DLG_WELCOME_BACK_MSG_4";
 		public static readonly LocalizationKey DLG_WAITING_MSG_1 = "DLG_WAITING_MSG_1";
 		public static readonly LocalizationKey DLG_WAITING_MSG_2 = "DLG_WAITING_MSG_2";
+		public static readonly LocalizationKey DLG_WAITING_ANS_QUIT = "DLG_WAITING_ANS_QUIT";
 		public static readonly LocalizationKey DLG_WAITING_ANS_TRY_AGAIN = "DLG_WAITING_ANS_TRY_AGAIN";
 		public static readonly LocalizationKey DLG_NO_GPS_1 = "DLG_NO_GPS_1";
 		public static readonly LocalizationKey DLG_NO_GPS_2 = "DLG_NO_GPS_2";
