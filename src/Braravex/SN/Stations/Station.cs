@@ -84,11 +84,12 @@ namespace Braravex.SN.Stations
 			// Completed
 			stateMachine.Configure(State.Completed)
 				.Permit(Trigger.Enter, State.NearbyCompleted)
-				.OnEntry(Complete);
+				.OnEntryFrom(Trigger.Deserialize_Complete, Complete);
 
 			// NearbyCompleted - Nearby - Completed
 			stateMachine.Configure(State.NearbyCompleted)
-				.Permit(Trigger.Exit, State.Completed);
+				.Permit(Trigger.Exit, State.Completed)
+				.OnEntryFrom(Trigger.Complete, Complete);
 
 			this.type = type;
 			this.minigame = minigameLibrary.GetMinigame(type.MinigameId);
