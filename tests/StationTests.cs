@@ -29,6 +29,8 @@ public class StationTests
 		Assert.NotNull(Program.FindActive("PnlShowImprintButton(Clone)"));
 
 		EndCalls();
+		Assert.DoesNotContain("S5_INTRO_DIALOGUE", TestGame.Logged(() => Program.TapMarker("STN_NAME_7")));
+		Assert.Equal(Station.State.Nearby, GameController.Self.StationController.CurrentStation.GetCurrentState());
 		TestGame.Click("BtnAbandon");
 		Program.Wait(2);
 		Assert.DoesNotContain("S5_INTRO_DIALOGUE", TestGame.Logged(() => { Program.TapMarker("STN_NAME_7"); EndCalls(); }));
@@ -230,7 +232,9 @@ public class StationTests
 		Db.SetAnswerState(Answer("S8_Q1_A3_C"), true);
 		Assert.False(Db.GetQuestionState(question));
 		Db.SetAnswerState(Answer("S8_Q1_A4_C"), true);
+		int correctAnswers = Db.CorrectAnswerCount;
 		Db.SetAnswerState(Answer("S8_Q1_A1"), true);
+		Assert.Equal(correctAnswers - 1, Db.CorrectAnswerCount);
 		Assert.False(Db.GetQuestionnaireState(questionnaire));
 		Db.SetAnswerState(Answer("S8_Q1_A1"), false);
 		Assert.True(Db.GetQuestionState(question) && Db.GetQuestionnaireState(questionnaire));
