@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using Braravex;
 using Braravex.Engine.Core;
+using Braravex.Engine.GPS;
 using Braravex.Engine.IO;
 using Braravex.SN.Map;
 using Braravex.SN.Map.MapPathDrawerSystem;
@@ -93,7 +95,7 @@ public class MapTests
 	public void DistanceWalkedBetweenUpdatesIsCappedAt100MetresAndSaved()
 	{
 		TestGame.Start();
-		// Updates come every 3 s from t = 3; the first counts the jump from the fixless (0, 0).
+		// Updates come every 3 s from t = 3; the first fix starts the walk, not a jump from the fixless (0, 0).
 		GoTo(AWAY_LAT, STATION_LON);
 		Program.Wait(3);
 		GoTo(AWAY_LAT - (float)(0.05 / KM_PER_DEGREE), STATION_LON);
@@ -102,7 +104,25 @@ public class MapTests
 		Program.Wait(14);
 
 		SNProgress saved = GameController.Self.IoHandler.Load<SNProgress>(new FileType("Progress", true, "1.0.0"));
-		Assert.Equal(0.25, saved.distanceWalkedKm, 3);
+		Assert.Equal(0.15, saved.distanceWalkedKm, 3);
+	}
+
+	[Fact]
+	public void AProviderOnAFixedLocationKeepsItWhileTheGpsMoves()
+	{
+		Simulator.Reset();
+		CustomTime.Update();
+		GPSLocationProvider provider = new GPSLocationProvider(1, 15, new GeoPoint(0, 0), true);
+		provider.UpdateFixLocation(new GeoPoint(STATION_LON, STATION_LAT));
+		Simulator.SetLocation(AWAY_LAT, STATION_LON);
+		for (int frame = 0; frame < 30; frame++)
+		{
+			Simulator.Step(0.1f);
+			CustomTime.Update();
+			provider.Update();
+		}
+
+		Assert.Equal(STATION_LAT, provider.CurrentGeoPoint.Latitude);
 	}
 
 	[Fact]

@@ -87,13 +87,19 @@ namespace Braravex.Engine.GPS
 
 		private void UpdateLocation()
 		{
+			if (useFixLocation)
+			{
+				return;
+			}
+
 			var geoPoint = new GeoPoint(Input.location.lastData);
 			UpdateCurrentGeoPoint(geoPoint);
 		}
 
 		private void UpdateCurrentGeoPoint(GeoPoint geoPoint)
 		{
-			var distanceKm = currentGeoPoint.GetDistanceKm(geoPoint);
+			//A point without a fix (time stamp 0, while the service initializes) is no start of a walk.
+			var distanceKm = currentGeoPoint.TimeStamp == 0 ? 0 : currentGeoPoint.GetDistanceKm(geoPoint);
 			if (OnDistanceWalkedKm != null)
 			{
 				OnDistanceWalkedKm(distanceKm);
