@@ -91,6 +91,13 @@ public class AnimatorTests
 		Assert.NotEqual(0, rect.eulerAngles.z);
 		Frames(5, 0.1f, null);
 		Assert.Equal(0, rect.eulerAngles.z);
+
+		RectTransformWiggleAnimator tilted = new RectTransformWiggleAnimator(rect, 0.1f, 10, 0, 30);
+		SlaveMB.Self.StartCoroutine(tilted.StartWiggleCoroutine(0.5f));
+		Frames(7, 0.1f, null);
+		Assert.Equal(30, rect.eulerAngles.z, 3);
+		new RectTransformWiggleAnimator(rect);
+		Assert.Equal(0, rect.eulerAngles.z);
 	}
 
 	[Fact]
@@ -113,6 +120,14 @@ public class AnimatorTests
 		Assert.Equal(5, spinner.position.x, 3);
 		Frames(6, 0.1f, move.Update);
 		Assert.Equal(1, moved);
+		Assert.Equal(new Vector3(10, 0, 0), spinner.position);
+		Transform arm = new GameObject("Arm").transform;
+		arm.SetParent(spinner);
+		arm.localPosition = new Vector3(1, 0, 0);
+		move.Play(arm, new Vector3(3, 0, 0), 0, 1, null, true);
+		Assert.Equal(new Vector3(1, 0, 0), arm.localPosition);
+		Frames(5, 0.1f, move.Update);
+		Assert.Equal(2, arm.localPosition.x, 3);
 
 		GameObject crate = new GameObject("Crate");
 		Rigidbody body = crate.AddComponent<Rigidbody>();

@@ -35,7 +35,7 @@ namespace Braravex.Unity.Engine.Animation
 
         #region Public Methods
 
-        public RectTransformWiggleAnimator(Transform rectTransform, float interval = 0.0F, float amplitude = 0.0F,
+        public RectTransformWiggleAnimator(Transform rectTransform, float interval = 1.0F, float amplitude = 0.0F,
                 float phase = 0.0F, float origin = 0.0F)
         {
             this.rectTransform = rectTransform;
@@ -122,7 +122,7 @@ namespace Braravex.Unity.Engine.Animation
 
             this.rectTransform.eulerAngles = new Vector3(this.rectTransform.eulerAngles.x,
                     this.rectTransform.eulerAngles.y,
-                    0.0F);
+                    this.origin);
         }
 
         #endregion

@@ -1,7 +1,7 @@
 /*
  * Moves a Transform in a straight line from a start position to a target position over a fixed
  * duration, after an optional delay. It works in world space, or in local space when localSpace is
- * set. Play records the state and sets the start as the world position. The owner must call Update
+ * set. Play records the state and sets the start position in that space. The owner must call Update
  * each frame, and progress is measured against CustomTime.time. When progress reaches 1, the
  * animator stops and calls the callback once.
  */
@@ -40,8 +40,8 @@ namespace Braravex.Unity.Engine.Animation
         public void Play(Transform transform, Vector3 targetPosition,
                 float initialDelay, float animationDuration, Action onAnimationComplete, bool localSpace = false)
         {
-            // Uses the transform's current world position as the start.
-            Vector3 startPosition = transform.position;
+            // Uses the transform's current position as the start, local when localSpace is set.
+            Vector3 startPosition = localSpace ? transform.localPosition : transform.position;
             Play(transform, startPosition, targetPosition, initialDelay, animationDuration, onAnimationComplete, localSpace);
         }
 
@@ -59,7 +59,14 @@ namespace Braravex.Unity.Engine.Animation
             this.animationStartTime = CustomTime.time + initialDelay;
             this.localSpace = localSpace;
 
-            transform.position = this.startPosition;
+            if (localSpace)
+            {
+                transform.localPosition = this.startPosition;
+            }
+            else
+            {
+                transform.position = this.startPosition;
+            }
         }
 
         public void Update()
@@ -83,25 +90,21 @@ namespace Braravex.Unity.Engine.Animation
             // duration of 2, one second after the delay gives progress 0.5.
             float progress = Mathf.Clamp01(timeElapsed / animationDuration);
 
-            // On the frame progress reaches 1, only completion runs and no position is written.
-            // The transform keeps the last interpolated position rather than being set to the
-            // target.
-            if (progress == 1.0F)
+            Vector3 position = Vector3.Lerp(startPosition, targetPosition, progress);
+
+            if (localSpace)
             {
-                OnAnimationComplete();
+                transform.localPosition = position;
             }
             else
             {
-                Vector3 position = Vector3.Lerp(startPosition, targetPosition, progress);
+                transform.position = position;
+            }
 
-                if (localSpace)
-                {
-                    transform.localPosition = position;
-                }
-                else
-                {
-                    transform.position = position;
-                }
+            // On the frame progress reaches 1, the target is written above, then completion runs.
+            if (progress == 1.0F)
+            {
+                OnAnimationComplete();
             }
         }
 
