@@ -1,5 +1,5 @@
 // Stand-in for Unity's AudioClip, AudioBehaviour and AudioSource: sound plays nothing. As in Unity, a source starts its clip with the frame after Play
-// (the stand-in's frames keep their length) and counts as playing from Play until the clip's length of game time has run from that start.
+// (the stand-in's frames keep their length) and counts as playing from Play until the clip's length, at its pitch (length / |pitch|), of game time has run from that start.
 namespace UnityEngine {
 	public class AudioClip : Object {
 		public float length { get; set; }
@@ -22,7 +22,7 @@ namespace UnityEngine {
 		public bool isPlaying {
 			get {
 				if (!playing) return false;
-				return loop || Time.frameCount <= startFrame || Time.time - startTime < (clip != null ? clip.length : 0);
+				return loop || Time.frameCount <= startFrame || Time.time - startTime < (clip != null ? clip.length / Mathf.Abs(pitch) : 0);
 			}
 		}
 
