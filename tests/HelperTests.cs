@@ -143,6 +143,12 @@ public class HelperTests
 		Assert.False(AudioController.isPlaying(tap));
 		Program.Wait(1);
 		Assert.True(AudioController.isPlaying(ring));
+		// At half pitch a 2 s clip plays for 4 s.
+		SoundClip slow = new SoundClip("Hum");
+		slow.Clip.length = 2;
+		AudioController.Play(slow, 0.5f);
+		Program.Wait(3);
+		Assert.True(AudioController.isPlaying(slow));
 
 		AudioController.StopAll();
 		Assert.False(AudioController.isPlaying(ring));

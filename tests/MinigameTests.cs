@@ -89,6 +89,10 @@ public class MinigameTests
 		Assert.Null(Program.FindActive("PnlSoundControl"));
 		TestGame.Click("Radio");
 		Assert.True(AudioController.isPlaying(river));
+		// The stopped play's end (30 s after it began) does not cut the new one short.
+		Program.Wait(29);
+		Assert.True(AudioController.isPlaying(river));
+		Assert.NotNull(Program.FindActive("PnlSoundControl"));
 	}
 
 	[Fact]

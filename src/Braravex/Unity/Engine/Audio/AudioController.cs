@@ -12,6 +12,7 @@ namespace Braravex.Unity.Engine.Audio
         static List<AudioSource> audioSources = new List<AudioSource>();
         static List<SoundClip> loopingSoundClips = new List<SoundClip>();
         static Dictionary<AudioSource, SoundClip> soundClipMap = new Dictionary<AudioSource, SoundClip>();
+        static Dictionary<AudioClip, Coroutine> stopClipCoroutines = new Dictionary<AudioClip, Coroutine>();
 
 
         private static Vector3 universalPosition 
@@ -98,7 +99,10 @@ namespace Braravex.Unity.Engine.Audio
 			}
 			source.volume = soundClip.Volume * MASTER_VOLUME;
             if (!looping) {
-                SlaveMB.Self.StartCoroutine(StopClipCo(soundClip, soundClip.Clip.length));
+                if (stopClipCoroutines.ContainsKey(soundClip.Clip)) {
+                    SlaveMB.Self.StopCoroutine(stopClipCoroutines[soundClip.Clip]);
+                }
+                stopClipCoroutines[soundClip.Clip] = SlaveMB.Self.StartCoroutine(StopClipCo(soundClip, soundClip.Clip.length / source.pitch));
             }
             source.Play();
             if (soundClipMap.ContainsKey(source)) {
