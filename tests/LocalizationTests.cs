@@ -48,6 +48,11 @@ public class LocalizationTests
 		setter.Language = "Klingon";
 		button.OnMouseUp();
 		Assert.Equal("English", LocalizationManager.CurrentLanguage);
+		flag.AddComponent<ToggleLanguage>();
+		Program.Wait(3.5f);
+		Assert.Equal("German", LocalizationManager.CurrentLanguage);
+		Program.Wait(3);
+		Assert.Equal("English", LocalizationManager.CurrentLanguage);
 
 		LocalizationManager.SetTerm("Color/Red", "red", "rot");
 		Localize.MainTranslation = "Your colour: {PLAYER_COLOR}";

@@ -1,6 +1,6 @@
 /*
- * Three seconds after Start, test begins running every three seconds, each time working out the
- * position after the current language in the list.
+ * Three seconds after Start, test begins running every three seconds, each time switching to the
+ * language after the current one in the list.
  */
 using UnityEngine;
 
@@ -21,6 +21,7 @@ namespace I2.Loc
             // with three languages 2 becomes 0.
             if (index < 0) index = 0;
             else index = (index + 1) % languages.Count;
+            LocalizationManager.CurrentLanguage = languages[index];
 
             Invoke("test", 3);
         }

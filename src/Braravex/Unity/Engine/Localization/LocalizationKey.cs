@@ -428,9 +428,7 @@ namespace Braravex.Unity.Engine.Localization {
 			string language = LocalizationManager.CurrentLanguageCode;
 			if (LocalizationManager.TryGetTermTranslation(key, out translation,false)) {
 				if(placeholders != null) {
-					foreach(LocalizationKey nested in placeholders) {
-						translation = string.Format(translation, nested.GetTranslation());
-					}
+					translation = string.Format(translation, System.Array.ConvertAll(placeholders, nested => (object)nested.GetTranslation()));
 				}
 
 				if (string.IsNullOrEmpty(translation)) {
@@ -449,6 +447,7 @@ namespace Braravex.Unity.Engine.Localization {
 				string soundClipAssetPath = SOUND_CLIP_BASE_PATH + currentLnaguageCode + "_" + this.key;
 				AudioClip audioClip = Resources.Load<AudioClip>(soundClipAssetPath);
 				this.lastQueriedLanguage = currentLnaguageCode;
+				this.soundClip = null;
 				if(audioClip != null) {
 					this.soundClip = new SoundClip(audioClip);
 				}
