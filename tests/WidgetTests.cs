@@ -32,6 +32,13 @@ public class WidgetTests
 		Program.Wait(0.6f);
 		Near(new Vector2(10, 0), panel.anchoredPosition);
 		Assert.Equal(new[] { "hidden", "shown" }, events);
+		// Hidden in the frame it is shown, it has not left the hidden spot: it hides at once.
+		slide.Hide();
+		Program.Wait(0.6f);
+		slide.Show();
+		slide.Hide();
+		Assert.False(panel.gameObject.activeSelf);
+		Assert.Equal(new[] { "hidden", "shown", "hidden", "hidden" }, events);
 	}
 
 	[Fact]

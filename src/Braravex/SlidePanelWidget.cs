@@ -79,14 +79,10 @@ namespace Braravex {
       Vector2 origin = Root.anchoredPosition;
       Vector2 target = isShow ? startPosition : targetPosition;
 
-      // If already at specific destination, finish right away
-      if (origin == target) {
-        yield break;
-      }
-
       float startTime = Time.time;
       float endTime = startTime + animationDuration;
-      while (true) {
+      // If already at specific destination, skip the slide and finish right away
+      while (origin != target) {
         float prct = Mathf.Clamp01((Time.time - startTime) / animationDuration);
         Vector2 newPosition = Vector2.Lerp(origin, target, prct);
 
