@@ -1,6 +1,6 @@
 /*
- * Assert sets a failure flag that nothing resets, and GetResult reports that flag under the
- * subclass's type name.
+ * Assert sets a failure flag, and GetResult reports that flag under the subclass's type name and
+ * clears it for the next run.
  */
 namespace Braravex.Testing
 {
@@ -20,7 +20,9 @@ namespace Braravex.Testing
 
 		protected TestResult GetResult( string message = null )
 		{
-			return new TestResult( this.GetType().ToString(), !this.failure, message );
+			TestResult result = new TestResult( this.GetType().ToString(), !this.failure, message );
+			this.failure = false;
+			return result;
 		}
 	}
 }

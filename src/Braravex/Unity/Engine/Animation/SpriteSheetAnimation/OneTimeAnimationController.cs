@@ -58,7 +58,8 @@ namespace Braravex.Unity.Engine.Animation.SpriteSheetAnimation
 
         public void Update()
         {
-            for (int i = 0; i < activeAnimations.Count; i++)
+            // Backwards, so an animation that finishes and returns itself skips none after it.
+            for (int i = activeAnimations.Count - 1; i >= 0; i--)
             {
                 if (activeAnimations[i] != null)
                 {
