@@ -5,7 +5,6 @@ using System.Reflection;
 using Braravex.SN.PhonecallSystem;
 using Braravex.Unity.Engine;
 using Braravex.Unity.Engine.Audio;
-using DialogueSystem;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -14,7 +13,6 @@ using Xunit;
 /// whole run, because LoadSave reads Application.persistentDataPath once.</summary>
 public static class TestGame
 {
-	private const BindingFlags PRIVATE = BindingFlags.Instance | BindingFlags.NonPublic;
 	public static readonly string DataPath = Path.Combine(AppContext.BaseDirectory, "Saves");
 
 	public static void Start(bool clearSaves = true)
@@ -22,14 +20,10 @@ public static class TestGame
 		if (clearSaves && Directory.Exists(DataPath))
 			Directory.Delete(DataPath, true);
 		// The library's calls are static and outlive a game; a call left running by an earlier
-		// game is cancelled and its dialogue rewound, as a restarted app would have them.
+		// game is cancelled, which rewinds its dialogue, as a restarted app would have them.
 		foreach (FieldInfo field in typeof(PhonecallLibrary).GetFields())
-			if (field.GetValue(null) is Phonecall call)
-			{
-				if (call.CurrentState != Phonecall.State.Idle)
-					call.Cancel();
-				((Dialogue)typeof(Phonecall).GetField("dialogue", PRIVATE).GetValue(call)).Reset();
-			}
+			if (field.GetValue(null) is Phonecall call && call.CurrentState != Phonecall.State.Idle)
+				call.Cancel();
 		// So is the resource cache, which would hand out the assets of an earlier game.
 		typeof(ResourceManager).GetField("self", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 		Simulator.Reset();
