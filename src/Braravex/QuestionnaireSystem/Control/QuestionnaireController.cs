@@ -135,21 +135,21 @@ namespace Braravex.QuestionnaireSystem.Control
         private bool EvaluateQuestionState (Question question)
         {
             var answers				= this.questionnaireDB.GetAnswers(question);
-            var correctSelectionCount	= answers.Count((answer) =>
+            var incorrectSelectionCount	= answers.Count((answer) =>
                 {
                     var correctState = (answer.IsCorrect == this.questionnaireDB.GetAnswerState (answer));
 
                     return (! correctState);
                 });
 
-            var allAnswersSelectedCorrectly = answers.Any((answer) =>
+            var anyAnswerSelectedIncorrectly = answers.Any((answer) =>
                 {
                     var correctState = (answer.IsCorrect == this.questionnaireDB.GetAnswerState (answer));
 
                     return (! correctState);
                 });
 
-            if (allAnswersSelectedCorrectly)
+            if (anyAnswerSelectedIncorrectly)
             {
                 return false;
             }
