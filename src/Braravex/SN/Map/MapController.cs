@@ -135,7 +135,7 @@ namespace Braravex.SN.Map
 		/// </summary>
 		void RefreshMarkerState (StationType stationType)
 		{
-			MarkerType markerType = (MarkerType)stationType.MarkerType;
+			MarkerType markerType = stationType.MarkerType;
 			var controller = GameController.Self.StationController.QuestionnaireController;
 			var questionnaire = controller.QuestionnaireDB.GetQuestionnaire (stationType);
 			bool state = controller.QuestionnaireDB.GetQuestionnaireState (questionnaire);
@@ -150,7 +150,7 @@ namespace Braravex.SN.Map
 		void HandleOnQuestionnaireStateChanged (Braravex.QuestionnaireSystem.Control.QuestionnaireController controller, Braravex.QuestionnaireSystem.Model.Questionnaire questionnaire, bool state)
 		{
 			var s = controller.QuestionnaireDB.GetStationType (questionnaire);
-			MarkerType markerType = (MarkerType)s.MarkerType;
+			MarkerType markerType = s.MarkerType;
 			UpdateMarkerState (controller, markerType, state);
 		}
 
