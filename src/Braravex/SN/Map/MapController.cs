@@ -149,8 +149,8 @@ namespace Braravex.SN.Map
 		/// </summary>
 		void HandleOnQuestionnaireStateChanged (Braravex.QuestionnaireSystem.Control.QuestionnaireController controller, Braravex.QuestionnaireSystem.Model.Questionnaire questionnaire, bool state)
 		{
-			var s = controller.QuestionnaireDB.GetStationType (questionnaire);
-			MarkerType markerType = s.MarkerType;
+			var stationType = controller.QuestionnaireDB.GetStationType (questionnaire);
+			MarkerType markerType = stationType.MarkerType;
 			UpdateMarkerState (controller, markerType, state);
 		}
 
