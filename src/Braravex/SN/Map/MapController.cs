@@ -366,12 +366,12 @@ namespace Braravex.SN.Map
 		{
 			Debug.Log ("OnLocationChanged");
 			foreach (var pair in stationMarkers) {
-				var newLocation = IsLocationInsideMarker (location, pair.Key);
-				if (newLocation && !pair.Value.InRange) {
+				var isInsideMarker = IsLocationInsideMarker (location, pair.Key);
+				if (isInsideMarker && !pair.Value.InRange) {
 					Debug.Log ("GPS Enter station");
 					GameController.Self.StationController.EnterStation (pair.Value);
 					pair.Value.InRange = true;
-				} else if (!newLocation && pair.Value.InRange) {
+				} else if (!isInsideMarker && pair.Value.InRange) {
 					Debug.Log ("GPS Exit station");
 					pair.Value.InRange = false;
 				}
