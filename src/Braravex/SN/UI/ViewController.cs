@@ -258,7 +258,7 @@ namespace Braravex.SN.UI
 				}
 
 				Debug.Log ("Instantiated " + typeof( T ) + " from Resources since it could not be found in the Scene.");
-				GameObject viewInstance = GameObject.Instantiate( viewPrefab ) as GameObject;
+				GameObject viewInstance = GameObject.Instantiate( viewPrefab );
 				view = viewInstance.transform.GetComponent<T>( true );
 				createdNewInstance = true;
 			}
