@@ -106,8 +106,7 @@ namespace Braravex.SN.PhonecallSystem {
                 stateMachine.Fire(Trigger.GetNextMessagePart);
             }
 
-            PhoneMessage phoneMessage = new PhoneMessage(text, clip, isLastMessage, answers);
-            return phoneMessage;
+            return new PhoneMessage(text, clip, isLastMessage, answers);
         }
 
         public void SelectAnswer(Answer answer) {

@@ -130,9 +130,7 @@ namespace Braravex.SN.ProgressTracking {
 				int totalQuestionnaireCount =
 					GameController.Self.StationController.QuestionnaireController.QuestionnaireDB.QuestionnaireCount;
 				var growthRatio = ((float)treeGrowthLevel / totalQuestionnaireCount);
-				var height = growthRatio * TREE_MAX_HEIGHT_METERS;
-
-				return height;
+				return growthRatio * TREE_MAX_HEIGHT_METERS;
 			}
 		}
 

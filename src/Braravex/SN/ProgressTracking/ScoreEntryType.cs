@@ -82,9 +82,7 @@ namespace Braravex.SN.ProgressTracking
 
 			formatParameters.AddRange (this.formattingKeys.Select ((x) => { return x.GetTranslation (); }));
 
-			var formatted = string.Format (this.formatting, formatParameters.ToArray ());
-
-			return formatted;
+			return string.Format (this.formatting, formatParameters.ToArray ());
 		}
 
 		public object UpdateScore (object oldScore, object newScore)
