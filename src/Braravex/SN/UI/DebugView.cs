@@ -43,7 +43,7 @@ namespace Braravex.SN.UI {
       this.updateCounter  += Time.deltaTime;
 
       if (this.updateCounter > UPDATE_INTERVAL) {
-        this.updateCounter -= 1;
+        this.updateCounter -= UPDATE_INTERVAL;
 
         if (this.lastUpdateTime == default(DateTime)) {
           this.txtGPSTime.text = "?";
