@@ -63,7 +63,7 @@ namespace Braravex.SN.Stations.Minigames
 		{
 			float newValue = value * TORQUE_DRAG;
 			if ((newValue > 0f) && (newValue < RESET_TRESHOLD) ||
-				(newValue < 0f) && (newValue > -0.1f))
+				(newValue < 0f) && (newValue > -RESET_TRESHOLD))
 			{
 				return 0f;
 			}
