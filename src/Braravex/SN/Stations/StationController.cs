@@ -111,7 +111,7 @@ namespace Braravex.SN.Stations
 		    {
 			    SlaveMB.Self.ExecuteDelayed(delegate {
 				    GameController.Self.StartPhonecall(outroPhonecall);
-				}, 0.6f);
+				}, QuestionnaireController.QUESTIONNAIRE_COMPLETE_PHONECALL_DELAY_SECONDS);
 		    }
 		
 		
