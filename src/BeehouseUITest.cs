@@ -19,7 +19,6 @@ using Braravex.Unity.Engine.Localization;
 using Braravex.Unity.Engine.Audio;
 using Braravex.Extensions;
 using DialogueSystem;
-#pragma warning disable 0219
 
 /// <summary>
 /// Init looks up its children by name: SldThermometer, BtnTryAgain, BtnLeft and BtnRight (each with
@@ -392,7 +391,6 @@ public class BeehouseUITest : MinigameDetailObject
     /// </summary>
     private void OnGameCompleted() {
         isCompleted = true;
-        float currentSliderValue = slider.value;
 
         // The float score becomes a percent: 3 correct and 1 wrong give 0.5 + 0.375 - 0.125 =
         // 0.75, registered as 75.
