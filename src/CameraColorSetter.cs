@@ -24,7 +24,7 @@ public class CameraColorSetter : ColorSetter
 		{
 			foreach (var camera in cameras)
 			{
-				camera.backgroundColor = (Color)palette.GetColor(colorIdentifier);
+				camera.backgroundColor = palette.GetColor(colorIdentifier);
 			}
 		}
 	}

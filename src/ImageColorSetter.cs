@@ -25,7 +25,7 @@ public class ImageColorSetter : ColorSetter
 		{
 			foreach (var image in images)
 			{
-				image.color = (Color)palette.GetColor(colorIdentifier);
+				image.color = palette.GetColor(colorIdentifier);
 			}
 		}
 	}

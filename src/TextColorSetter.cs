@@ -25,7 +25,7 @@ public class TextColorSetter : ColorSetter
 		{
 			foreach (var text in texts)
 			{
-				text.color = (Color)palette.GetColor(colorIdentifier);
+				text.color = palette.GetColor(colorIdentifier);
 			}
 		}
 	}
