@@ -19,7 +19,7 @@ namespace Braravex.Engine.UI
         private const float X_MIN_TEXT_BODY_OVERLAY = 280; // X anchor position of phonecall text body in "overlay" mode.
         private const float X_MIN_TEXT_BODY_FULLSCREEN = 20; // X anchor position of phonecall text body in "fullscreen" mode.
 
-        private const float X_MAX_TEST_BODY_NO_QUESTIONS = 1f;
+        private const float X_MAX_TEXT_BODY_NO_QUESTIONS = 1f;
         private const float X_MAX_TEXT_BODY_1_QUESTION = 0.82f;
         private const float X_MAX_TEXT_BODY_2_QUESTIONS = 0.65f;
 
@@ -354,7 +354,7 @@ namespace Braravex.Engine.UI
             float maxX = 0;
             if (currentMessage.Answers == null)
             {
-                maxX = X_MAX_TEST_BODY_NO_QUESTIONS;
+                maxX = X_MAX_TEXT_BODY_NO_QUESTIONS;
             }
             else if (currentMessage.Answers.Length == 1)
             {
