@@ -80,7 +80,6 @@ namespace Braravex {
       Vector2 target = isShow ? startPosition : targetPosition;
 
       float startTime = Time.time;
-      float endTime = startTime + animationDuration;
       // If already at specific destination, skip the slide and finish right away
       while (origin != target) {
         float prct = Mathf.Clamp01((Time.time - startTime) / animationDuration);
